@@ -2,6 +2,10 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class flyControllerScript : MonoBehaviour {
+	public float lookSpeed;
+	public float moveSpeed;
+	public float rotationX;
+	public float rotationY;
 	public flyControllerScript() {
 		lookSpeed = 15.0f;
 		moveSpeed = 15.0f;
