@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a reset engine, a fresh save folder and a seeded Random, with the scripts' prints silenced.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected const float dt = 1 / 30f;
+    readonly string folder = Path.Combine(Path.GetTempPath(), "zombie-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        EngineLoop.Reset();
+        Application.persistentDataPath = folder;
+        Debug.unityLogger.logEnabled = false;
+        UnityEngine.Random.InitState(1);
+        checkcontroller.Lcontroller = checkcontroller.Rcontroller = false;
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+    }
+
+    protected static void Run(float seconds) { EngineLoop.Run(seconds, dt); }
+
+    /// <summary>An inactive object: the test adds its components and fields, then activates it.</summary>
+    protected static GameObject Obj(string name, Vector3 position = default, string tag = "Untagged")
+    {
+        GameObject go = new GameObject(name) { tag = tag };
+        go.SetActive(false);
+        go.transform.position = position;
+        return go;
+    }
+
+    /// <summary>What a shot does to what it reaches.</summary>
+    protected static void Hit(GameObject target, object damage)
+    {
+        target.transform.SendMessageUpwards("Damage", damage, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>The main game scene after the menu's saved-progress objects gave the starting values.</summary>
+    protected static MainScene Play()
+    {
+        GameObject progress = Obj("gamedata");
+        progress.AddComponent<gamedata>();
+        progress.AddComponent<backup>();
+        progress.SetActive(true);
+        EngineLoop.Step(dt);
+        MainScene scene = null;
+        EngineLoop.RegisterScene("controller", () => scene = MainScene.Build());
+        SceneManager.LoadScene("controller");
+        EngineLoop.Step(dt);
+        return scene;
+    }
+
+    /// <summary>The player looks at a point and pulls the trigger for one frame.</summary>
+    protected static void Shoot(MainScene scene, Vector3 at)
+    {
+        scene.Look(at);
+        Input.SetButton("Fire1", true);
+        EngineLoop.Step(dt);
+        Input.SetButton("Fire1", false);
+        Run(0.5f);
+    }
+}
