@@ -43,7 +43,7 @@ public class MainScene
         return go;
     }
 
-    static BoxCollider Box(GameObject go, Vector3 center, Vector3 size)
+    public static BoxCollider Box(GameObject go, Vector3 center, Vector3 size)
     {
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.center = center;

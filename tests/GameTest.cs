@@ -61,6 +61,27 @@ public abstract class GameTest : IDisposable
         return scene;
     }
 
+    /// <summary>The main scene with the spawner held back and the weapon in that slot drawn.</summary>
+    protected static MainScene Arm(int weapon)
+    {
+        MainScene scene = Play();
+        scene.Spawn.enabled = false;
+        scene.Selector.currentWeapon = weapon;
+        Run(0.1f);
+        return scene;
+    }
+
+    /// <summary>A box that keeps what shots do to it: a head's points fall by each hit's damage.</summary>
+    protected static head Target(Vector3 position, string tag = "Untagged")
+    {
+        GameObject go = Obj("target", position, tag);
+        MainScene.Box(go, Vector3.zero, new Vector3(1, 1, 1));
+        head h = go.AddComponent<head>();
+        h.headpoints = 0;
+        go.SetActive(true);
+        return h;
+    }
+
     /// <summary>The player looks at a point and pulls the trigger for one frame.</summary>
     protected static void Shoot(MainScene scene, Vector3 at)
     {
