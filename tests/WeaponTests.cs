@@ -23,4 +23,39 @@ public class WeaponTests : GameTest
         Assert.Equal(500, scene.Spawn.money);
         for (int i = 1; i <= 5; i++) Assert.Equal(i == 3, scene.Guns[i].gameObject.activeSelf);
     }
+
+    [Fact]
+    public void Job1_SignsBuyTheirSlotOnlyAboveCostAndGunmtIsFree()
+    {
+        MainScene scene = Arm(1);
+        GameObject heavySign = Obj("heavy"), shotgunSign = Obj("shotgun");
+        heavySign.AddComponent<gunm>().cost = 800;
+        shot shotgun = shotgunSign.AddComponent<shot>();
+        shotgun.cost = 900;
+        heavySign.SetActive(true);
+        shotgunSign.SetActive(true);
+
+        scene.Spawn.money = 800;
+        Hit(heavySign, 0f);
+        Hit(shotgunSign, 30f);
+        Assert.Equal(1, scene.Selector.currentWeapon);
+        Assert.Equal(800, scene.Spawn.money);
+        Assert.Equal(70, shotgun.hitpoints);
+
+        scene.Spawn.money = 1000;
+        Hit(shotgunSign, 0f);
+        Assert.Equal(4, scene.Selector.currentWeapon);
+        Assert.Equal(100, scene.Spawn.money);
+        scene.Spawn.money = 801;
+        Hit(heavySign, 0f);
+        Assert.Equal(5, scene.Selector.currentWeapon);
+        Assert.Equal(1, scene.Spawn.money);
+
+        scene.Selector.currentWeapon = 1;
+
+        Obj("free").AddComponent<gunmt>().gameObject.SetActive(true);
+        Hit(GameObject.Find("free"), 0f);
+        Assert.Equal(5, scene.Selector.currentWeapon);
+        Assert.Equal(1, scene.Spawn.money);
+    }
 }
