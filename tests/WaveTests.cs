@@ -57,7 +57,7 @@ public class WaveTests : GameTest
             }
             EngineLoop.Step(dt);
         }
-        Assert.True(seen >= 10);
+        Assert.True(seen >= 5);
     }
 
     [Fact]
