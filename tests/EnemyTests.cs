@@ -1,0 +1,288 @@
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+public class EnemyTests : GameTest
+{
+    /// <summary>The main scene with the spawner held back, so only the test's enemies come.</summary>
+    static MainScene Room()
+    {
+        MainScene scene = Play();
+        scene.Spawn.enabled = false;
+        scene.Player.regen = 0;
+        return scene;
+    }
+
+    static GameObject Spawned(GameObject prefab, Vector3 at)
+    {
+        return Object.Instantiate(prefab, at, new Quaternion(0, 0, 0, 0));
+    }
+
+    static bool Fallen(int plank) { return GameObject.Find("wood" + plank).transform.position != MainScene.PlankRest[plank - 1]; }
+
+    [Fact]
+    public void Job5_ZombieBreaksItsDoorwayPlankByPlankThenHitsThePlayer()
+    {
+        MainScene scene = Room();
+        ZombieControl1 zombie = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20)).GetComponent<ZombieControl1>();
+        Run(3);
+        Assert.Equal(0, zombie.zomgroup);
+        Assert.True(Fallen(5));
+        Assert.False(Fallen(8));
+        Run(6);
+        Assert.True(Fallen(6) && Fallen(7) && Fallen(8));
+        Assert.False(Fallen(1));
+        Assert.Equal(1000, scene.Player.hitpoints);
+        Run(30);
+        Assert.True(scene.Player.hitpoints < 1000);
+        Assert.Equal(0, (1000 - scene.Player.hitpoints) % 200);
+        float hp = scene.Player.hitpoints;
+        Run(3);
+        Assert.Equal(hp - 200, scene.Player.hitpoints);
+    }
+
+    [Fact]
+    public void Job5_ZombiesBetweenXMinusTenAndThirtyThreeTakeTheOtherDoorway()
+    {
+        MainScene scene = Room();
+        ZombieControl1 zombie = Spawned(scene.ZombiePrefab, new Vector3(20, 0, -15)).GetComponent<ZombieControl1>();
+        Run(9);
+        Assert.Equal(2, zombie.zomgroup);
+        Assert.True(Fallen(1) && Fallen(2) && Fallen(3) && Fallen(4));
+        Assert.False(Fallen(5));
+    }
+
+    [Fact]
+    public void Job5_HitsFlinchAndPayAndKillsPayMoreAndCount()
+    {
+        MainScene scene = Room();
+        GameObject body = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20));
+        Run(0.1f);
+        Hit(body, 10f);
+        Assert.Equal(200, scene.Spawn.money);
+        Assert.Equal(100, PlayerPrefs.GetInt("bank"));
+        Assert.True(body.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("hit"));
+        Assert.Equal(0, body.GetComponent<NavMeshAgent>().speed);
+        Run(2);
+        Assert.Equal(1.6f, body.GetComponent<NavMeshAgent>().speed);
+
+        Hit(body, 20f);
+        Assert.Equal(500, scene.Spawn.money);
+        Assert.Equal(400, PlayerPrefs.GetInt("bank"));
+        Assert.Equal(1, scene.Player.zombies);
+        Assert.True(body.GetComponent<Animator>().GetBool("dead"));
+        Run(5.1f);
+        Assert.True(body == null);
+
+        GameObject headshot = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20));
+        GameObject crate = Obj("crate", new Vector3(43, 0, 20));
+        MainScene.Box(crate, Vector3.zero, new Vector3(1, 1, 1));
+        Rigidbody pushed = crate.AddComponent<Rigidbody>();
+        pushed.useGravity = false;
+        crate.SetActive(true);
+        Run(0.1f);
+        Hit(headshot.transform.GetChild(0).gameObject, 10f);
+        Assert.Equal(1050, scene.Spawn.money);
+        Assert.Equal(1000, PlayerPrefs.GetInt("bank"));
+        Assert.Equal(2, scene.Player.zombies);
+        Assert.False(headshot.activeSelf);
+        Assert.NotNull(GameObject.Find("pieces(Clone)"));
+        Assert.True(pushed.velocity.x > 0);
+    }
+
+    [Fact]
+    public void Job6_SimpleZombieChasesAndHitsAndPaysTenAHitAndTwoHundredAKill()
+    {
+        MainScene scene = Room();
+        GameObject z = Spawned(scene.SimplePrefab, new Vector3(25, 0, 12));
+        Run(10);
+        Assert.True(Vector3.Distance(z.transform.position, MainScene.PlayerStart) <= 6);
+        Assert.True(scene.Player.hitpoints <= 800);
+        Hit(z, 10f);
+        Assert.Equal(110, scene.Spawn.money);
+        Hit(z, 100f);
+        Assert.Equal(320, scene.Spawn.money);
+        Assert.Equal(1, scene.Player.zombies);
+        Run(5.1f);
+        Assert.True(z == null);
+
+        GameObject head = Spawned(scene.SimplePrefab, new Vector3(25, 0, 12)).transform.GetChild(0).gameObject;
+        Run(0.1f);
+        Hit(head, 100f);
+        Assert.Equal(680, scene.Spawn.money);
+    }
+
+    [Fact]
+    public void Job6_TutorialZombieBreaksTheDoorwayBeforeTheChase()
+    {
+        MainScene scene = Room();
+        GameObject z = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20));
+        Object.DestroyImmediate(z.GetComponent<ZombieControl1>());
+        ZombieControlTutorial tutorial = z.AddComponent<ZombieControlTutorial>();
+        tutorial.headzom = z.transform.GetChild(0).gameObject;
+        tutorial.box = z.GetComponent<BoxCollider>();
+        tutorial.hitpoints = 30;
+        Run(3);
+        Assert.Equal(new Vector3(36.2f, 3, 12.6f), z.GetComponent<NavMeshAgent>().destination);
+        Assert.True(Fallen(5));
+        Run(8);
+        Assert.True(Fallen(8));
+        Assert.Equal(MainScene.PlayerStart, z.GetComponent<NavMeshAgent>().destination);
+        Hit(z, 40f);
+        Assert.Equal(310, scene.Spawn.money);
+    }
+
+    [Fact]
+    public void Job7_FrameDrivenZombieDropsPlanksAsDoorStrengthFallsThenHurtsThePlayer()
+    {
+        MainScene scene = Room();
+        ZombieControl3 zombie = Spawned(scene.FramePrefab, new Vector3(14, 0, -14)).GetComponent<ZombieControl3>();
+        for (int i = 0; i < 150; i++) EngineLoop.Step(dt);
+        Assert.True(Fallen(1));
+        Assert.False(Fallen(2));
+        for (int i = 0; i < 300; i++) EngineLoop.Step(dt);
+        Assert.True(Fallen(2) && Fallen(3) && Fallen(4));
+        Assert.Equal(1000, scene.Player.hitpoints);
+        Run(22);
+        Assert.InRange(scene.Player.hitpoints, 1, 800);
+
+        Hit(zombie.gameObject, 5f);
+        EngineLoop.Step(dt);
+        Assert.True(zombie.GetComponent<Animator>().GetBool("attack"));
+        int money = scene.Spawn.money;
+        Hit(zombie.gameObject, 1000f);
+        Run(1);
+        Assert.Equal(money + 110, scene.Spawn.money);
+        Assert.True(zombie.GetComponent<Animator>().GetBool("dead"));
+    }
+
+    [Fact]
+    public void Job7_ActiveNukeKillsFrameZombiesAndMenuZombies()
+    {
+        MainScene scene = Room();
+        ZombieControl3 frame = Spawned(scene.FramePrefab, new Vector3(0, 0, 30)).GetComponent<ZombieControl3>();
+        GameObject m = Spawned(scene.FramePrefab, new Vector3(0, 0, 32));
+        Object.DestroyImmediate(m.GetComponent<ZombieControl3>());
+        menu1 menu = m.AddComponent<menu1>();
+        menu.headzom = m.transform.GetChild(0).gameObject;
+        menu.waypoint1 = GameObject.Find("waypoint");
+        Run(0.5f);
+        Assert.True(frame.isAlive);
+        scene.Spawn.nukk.SetActive(true);
+        scene.Spawn.nukk.GetComponent<nuke>().nuke1 = true;
+        Run(0.5f);
+        Assert.False(frame.isAlive);
+        Assert.True(m.GetComponent<Animator>().GetBool("dead"));
+        Assert.Equal(300, scene.Spawn.money);
+    }
+
+    [Fact]
+    public void Job7_SixBallHitsKillTheOldZombieAndTheDoorOpenZombieGoesForTheWeaponRoot()
+    {
+        MainScene scene = Room();
+        GameObject z = Spawned(scene.FramePrefab, new Vector3(0, 0, 30));
+        Object.DestroyImmediate(z.GetComponent<ZombieControl3>());
+        z.AddComponent<ZombieControl>().waypoint1 = Obj("oldwaypoint");
+        Run(0.1f);
+        for (int i = 0; i < 6; i++)
+        {
+            GameObject ball = Obj("ball", new Vector3(0, 0.5f, 30), "Ball");
+            MainScene.Box(ball, Vector3.zero, new Vector3(0.2f, 0.2f, 0.2f));
+            ball.AddComponent<Rigidbody>().useGravity = false;
+            ball.SetActive(true);
+            EngineLoop.Step(dt);
+            Object.DestroyImmediate(ball);
+            if (i == 4) Assert.Equal(100, scene.Spawn.money);
+        }
+        EngineLoop.Step(dt);
+        Assert.Equal(200, scene.Spawn.money);
+        Assert.True(z.GetComponent<Animator>().GetBool("dead"));
+
+        GameObject z2 = Spawned(scene.FramePrefab, new Vector3(0, 0, 20));
+        Object.DestroyImmediate(z2.GetComponent<ZombieControl3>());
+        ZombieControl2 second = z2.AddComponent<ZombieControl2>();
+        second.waypoint1 = Obj("waypoint2");
+        second.headzom = z2.transform.GetChild(0).gameObject;
+        Run(0.5f);
+        Assert.Equal(scene.weaponroot.transform.position, z2.GetComponent<NavMeshAgent>().destination);
+        Hit(z2, 100f);
+        Run(0.5f);
+        Hit(z2, 100f);
+        Run(0.5f);
+        Assert.Equal(300, scene.Spawn.money);
+    }
+
+    [Fact]
+    public void Job8_TallEnemyChasesHitsEveryTwoSecondsLeavesBeyondTwelveAndPaysOnce()
+    {
+        MainScene scene = Room();
+        scene.Spawn.hitpoints = 100;
+        Tall tall = Spawned(scene.TallPrefab, new Vector3(40, 0, 12)).GetComponent<Tall>();
+        Run(0.1f);
+        Assert.Equal(70, tall.hp, 3);
+        Run(12);
+        Assert.True(Vector3.Distance(tall.transform.position, MainScene.PlayerStart) <= 10.5f);
+        float hp = scene.Player.hitpoints;
+        Assert.True(hp < 1000);
+        Run(2);
+        Assert.Equal(hp - 200, scene.Player.hitpoints);
+
+        scene.Player.transform.position = new Vector3(-15, 0, 12);
+        Run(0.6f);
+        hp = scene.Player.hitpoints;
+        Run(2.5f);
+        Assert.Equal(hp, scene.Player.hitpoints);
+
+        Hit(tall.gameObject, 100f);
+        Hit(tall.gameObject, 100f);
+        Assert.Equal(400, scene.Spawn.money);
+        Assert.Equal(300, PlayerPrefs.GetInt("bank"));
+        Assert.Equal(1, scene.Player.zombies);
+        Run(3.6f);
+        Assert.True(tall == null);
+    }
+
+    [Fact]
+    public void Job9_BossGrowsAtThreeHundredWalksToTheWeaponRootHitsSevenHundredAndPaysOnce()
+    {
+        MainScene scene = Room();
+        GameObject boss = Spawned(scene.BossPrefab, new Vector3(10, 0, 40));
+        Run(0.1f);
+        Assert.Equal(300, boss.GetComponent<bosscript>().hitpoints);
+        Run(12);
+        Assert.True(scene.Player.hitpoints < 1000);
+        Assert.Equal(0, (1000 - scene.Player.hitpoints) % 700);
+        Hit(boss, 300f);
+        Assert.False(boss.GetComponent<Animator>().GetBool("dead"));
+        Hit(boss, 1f);
+        Hit(boss, 1f);
+        Assert.Equal(2600, scene.Spawn.money);
+        Assert.Equal(2500, PlayerPrefs.GetInt("bank"));
+        Assert.Equal(1, scene.Player.zombies);
+        Run(3.1f);
+        Assert.True(boss == null);
+    }
+
+    [Fact]
+    public void Job10_ShotAtTheBombHitsEveryZombieGirlIncludedAndHidesIt()
+    {
+        MainScene scene = Room();
+        scene.Spawn.bosshitpoints = 6000;
+        ZombieControl1 zombie = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20)).GetComponent<ZombieControl1>();
+        bosscript boss = Spawned(scene.BossPrefab, new Vector3(10, 0, 40)).GetComponent<bosscript>();
+        GameObject girl = Obj("girl", new Vector3(0, 0, 0), "zombie2");
+        girl.AddComponent<Girl>().hp = 900;
+        girl.SetActive(true);
+        scene.Spawn.nukk.SetActive(true);
+        Run(0.1f);
+        Hit(scene.Spawn.nukk, 20);
+        Assert.False(zombie.isAlive);
+        Assert.Equal(1000, boss.hitpoints);
+        Run(0.1f);
+        Assert.True(girl == null);
+        Assert.Equal(2, scene.Player.zombies);
+        Assert.True(scene.Spawn.nukk.GetComponent<nuke>().nuke1);
+        Assert.False(scene.Spawn.nukk.activeSelf);
+        Assert.True(GameObject.Find("nukeexplosion").activeSelf);
+    }
+}
