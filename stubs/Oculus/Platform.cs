@@ -28,9 +28,10 @@ namespace Oculus.Platform
     {
         readonly Message<T> result;
         internal Request(Message<T> result) { this.result = result; }
+        /// <summary>The callback runs in the next frame, as the platform answers.</summary>
         public Request<T> OnComplete(Message<T>.Callback callback)
         {
-            callback(result);
+            UnityEngine.EngineLoop.callbacks.Add(() => callback(result));
             return this;
         }
     }

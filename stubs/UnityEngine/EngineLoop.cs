@@ -15,6 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<KeyValuePair<double, Object>> destroys = new List<KeyValuePair<double, Object>>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
+        internal static readonly List<Action> callbacks = new List<Action>();
         internal static double now;
         internal static long stepIndex;
         internal static string pendingScene;
@@ -62,6 +63,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live) if (mb.live && mb.started) Call(mb, "FixedUpdate");
             PhysicsStep(dt);
             foreach (MonoBehaviour mb in live) if (mb.live && mb.started) Call(mb, "Update");
+            foreach (Action callback in callbacks.ToList()) { callbacks.Remove(callback); callback(); }
             foreach (Coroutine c in routines.ToList())
             {
                 if (c.done) continue;
@@ -87,6 +89,7 @@ namespace UnityEngine
             objects.Clear();
             destroys.Clear();
             routines.Clear();
+            callbacks.Clear();
             touching.Clear();
             builders.Clear();
             now = 0;
