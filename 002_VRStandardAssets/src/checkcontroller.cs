@@ -25,6 +25,7 @@ public class checkcontroller : MonoBehaviour {
 	IEnumerator checkcon(){
 		debug.text = OVRInput.GetActiveController() + "Checking for GearVR Controller";
 		iscon = true;
+		x = 10;
 		while (x > 0) {
 			debug.text = debug.text + ".";
 
