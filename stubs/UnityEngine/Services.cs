@@ -64,7 +64,6 @@ namespace UnityEngine
         public static void DeleteAll() { Values.Clear(); }
         public static void Save()
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
         internal static void Drop() { values = null; }
@@ -73,8 +72,12 @@ namespace UnityEngine
     public static class Application
     {
         static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin-data");
-        /// <summary>HOST sets the folder; the saved prefs are read from it on their next use.</summary>
-        public static string persistentDataPath { get { return dataPath; } set { dataPath = value; PlayerPrefs.Drop(); } }
+        /// <summary>HOST sets the folder; the saved prefs are read from it on their next use. It exists, as Unity's does.</summary>
+        public static string persistentDataPath
+        {
+            get { Directory.CreateDirectory(dataPath); return dataPath; }
+            set { dataPath = value; PlayerPrefs.Drop(); }
+        }
         public static int targetFrameRate { get; set; }
         public static void Quit() { EngineLoop.QuitRequested = true; }
         public static void LoadLevel(int index) { EngineLoop.pendingScene = EngineLoop.SceneList[index]; }
