@@ -93,6 +93,24 @@ public class MainScene
         return gun;
     }
 
+    /// <summary>
+    /// The menu scene's saved-progress objects give a new player the starting values, then the main scene loads.
+    /// </summary>
+    public static MainScene Play(float dt)
+    {
+        GameObject progress = new GameObject("gamedata");
+        progress.SetActive(false);
+        progress.AddComponent<gamedata>();
+        progress.AddComponent<backup>();
+        progress.SetActive(true);
+        EngineLoop.Step(dt);
+        MainScene scene = null;
+        EngineLoop.RegisterScene("controller", () => scene = Build());
+        UnityEngine.SceneManagement.SceneManager.LoadScene("controller");
+        EngineLoop.Step(dt);
+        return scene;
+    }
+
     public static MainScene Build()
     {
         MainScene s = new MainScene();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Plays the main game scene for a few simulated minutes: the player's view turns toward the nearest
@@ -19,19 +18,7 @@ static class Program
         Debug.unityLogger.logEnabled = false;
         UnityEngine.Random.InitState(7);
 
-        // The menu scene's saved-progress objects give a new player the starting values.
-        GameObject progress = new GameObject("gamedata");
-        progress.SetActive(false);
-        progress.AddComponent<gamedata>();
-        progress.AddComponent<backup>();
-        progress.SetActive(true);
-        EngineLoop.Step(dt);
-
-        MainScene scene = null;
-        EngineLoop.RegisterScene("controller", () => scene = MainScene.Build());
-        SceneManager.LoadScene("controller");
-        EngineLoop.Step(dt);
-
+        MainScene scene = MainScene.Play(dt);
         Input.SetButton("Fire1", true);
         int level = -1;
         for (int i = 0, n = (int)(minutes * 60 / dt); i < n && !scene.Player.MMOLD.activeSelf; i++)

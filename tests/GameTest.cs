@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,20 +45,7 @@ public abstract class GameTest : IDisposable
         target.transform.SendMessageUpwards("Damage", damage, SendMessageOptions.DontRequireReceiver);
     }
 
-    /// <summary>The main game scene after the menu's saved-progress objects gave the starting values.</summary>
-    protected static MainScene Play()
-    {
-        GameObject progress = Obj("gamedata");
-        progress.AddComponent<gamedata>();
-        progress.AddComponent<backup>();
-        progress.SetActive(true);
-        EngineLoop.Step(dt);
-        MainScene scene = null;
-        EngineLoop.RegisterScene("controller", () => scene = MainScene.Build());
-        SceneManager.LoadScene("controller");
-        EngineLoop.Step(dt);
-        return scene;
-    }
+    protected static MainScene Play() { return MainScene.Play(dt); }
 
     /// <summary>The main scene with the spawner held back and the weapon in that slot drawn.</summary>
     protected static MainScene Arm(int weapon)
