@@ -87,7 +87,7 @@ public class EnemyTests : GameTest
         Assert.Equal(2, scene.Player.zombies);
         Assert.False(headshot.activeSelf);
         Assert.NotNull(GameObject.Find("pieces(Clone)"));
-        Assert.True(pushed.velocity.x > 0);
+        Assert.InRange(pushed.velocity.x, 6, 7);
     }
 
     [Fact]
@@ -168,6 +168,7 @@ public class EnemyTests : GameTest
         menu.waypoint1 = GameObject.Find("waypoint");
         Run(0.5f);
         Assert.True(frame.isAlive);
+        Assert.InRange(m.transform.position.z, 32, 32.1f);
         scene.Spawn.nukk.SetActive(true);
         scene.Spawn.nukk.GetComponent<nuke>().nuke1 = true;
         Run(0.5f);

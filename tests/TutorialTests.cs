@@ -282,12 +282,15 @@ public class TutorialTests : GameTest
         Assert.True(scout == null);
 
         GameObject scout2 = Posed("girlscout2", new Vector3(76, 0, 70));
-        scout2.AddComponent<Animator>().state = "zombie_walk";
+        Animator pose = scout2.AddComponent<Animator>();
         scout2.AddComponent<NavMeshAgent>();
         girlscout2 g2 = scout2.AddComponent<girlscout2>();
         g2.PC = pc;
         g2.RAG = rag;
         scout2.SetActive(true);
+        Run(1);
+        Assert.Equal(new Vector3(76, 0, 70), scout2.transform.position);
+        pose.state = "zombie_walk";
         Run(5);
         Assert.Equal(1, scout2.GetComponent<Animator>().GetInteger("Attack"));
         Assert.Equal(0, scout2.GetComponent<NavMeshAgent>().speed);

@@ -91,7 +91,7 @@ public class WaveTests : GameTest
         Assert.Equal(new Vector3(12.3f, 0, -13), Object.FindObjectOfType<bosscript>().transform.position);
         Run(0.1f);
         Assert.True(GameObject.Find("door").GetComponent<Animator>().GetBool("door"));
-        Assert.NotEqual(new Vector3(4, 3, -14), GameObject.Find("DoorE").transform.position);
+        Assert.True(Vector3.Distance(new Vector3(4, 3, -14), GameObject.Find("DoorE").transform.position) > 5);
         Run(5);
         Assert.Null(GameObject.Find("DoorE"));
 

@@ -44,12 +44,12 @@ namespace UnityEngine
         }
         public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier, ForceMode mode)
         {
-            Vector3 blast = position - new Vector3(0, upwardsModifier, 0);
-            Vector3 d = transform.position - blast;
-            float dist = d.magnitude;
+            float dist = (transform.position - position).magnitude;
             if (dist >= radius) return;
-            Vector3 dir = dist < 1e-6f ? Vector3.up : d * (1 / dist);
-            velocity = velocity + dir * (force * (1 - dist / radius));
+            Vector3 d = transform.position - (position - new Vector3(0, upwardsModifier, 0));
+            Vector3 dir = d.magnitude < 1e-6f ? Vector3.up : d * (1 / d.magnitude);
+            float change = force * (1 - dist / radius) * (mode == ForceMode.Force ? Time.deltaTime : 1);
+            velocity = velocity + dir * change;
         }
     }
 

@@ -158,11 +158,13 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float acceleration = 8f;
-        public Vector3 destination { get; private set; }
+        Vector3? path;
+        /// <summary>The agent's own position until SetDestination gives it a path.</summary>
+        public Vector3 destination { get { return path ?? transform.position; } }
 
         public bool SetDestination(Vector3 target)
         {
-            destination = target;
+            path = target;
             return true;
         }
     }
