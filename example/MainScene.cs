@@ -72,6 +72,7 @@ public class MainScene
     shootscript Gun(string name, string fire, string fire2, string reload)
     {
         GameObject g = Child(weaponroot, name, new Vector3(0.2f, -0.2f, 0.4f));
+        g.SetActive(false); // the selector draws it; its Start runs then
         Animation anim = g.AddComponent<Animation>();
         anim.AddClip(fire, 0.25f);
         if (fire2 != null) anim.AddClip(fire2, 0.25f);
@@ -232,8 +233,10 @@ public class MainScene
         Spawn.pistol = Root("pistolsign", new Vector3(0, 1, 30));
         Spawn.smg = Root("smg", new Vector3(-2, 1, 30));
         Spawn.shotty = Root("shotty", new Vector3(-4, 1, 30));
+        Box(Spawn.shotty, Vector3.zero, new Vector3(1, 1, 0.2f));
         Spawn.shotty.AddComponent<shot>().cost = 5000;
         Spawn.MGun = Root("MGun", new Vector3(-6, 1, 30));
+        Box(Spawn.MGun, Vector3.zero, new Vector3(1, 1, 0.2f));
         Spawn.MGun.AddComponent<gunm>().cost = 8000;
         Spawn.akimbo = Root("akimbo", new Vector3(-8, 1, 30));
         Box(Spawn.akimbo, Vector3.zero, new Vector3(1, 1, 0.2f));

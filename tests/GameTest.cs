@@ -47,11 +47,12 @@ public abstract class GameTest : IDisposable
 
     protected static MainScene Play() { return MainScene.Play(dt); }
 
-    /// <summary>The main scene with the spawner held back and the weapon in that slot drawn.</summary>
+    /// <summary>The main scene with the spawner held back and, after a frame with none drawn, the weapon in that slot drawn.</summary>
     protected static MainScene Arm(int weapon)
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
+        Run(0.1f);
         scene.Selector.currentWeapon = weapon;
         Run(0.1f);
         return scene;

@@ -28,26 +28,21 @@ public class WeaponTests : GameTest
     public void Job1_SignsBuyTheirSlotOnlyAboveCostAndGunmtIsFree()
     {
         MainScene scene = Arm(1);
-        GameObject heavySign = Obj("heavy"), shotgunSign = Obj("shotgun");
-        heavySign.AddComponent<gunm>().cost = 800;
-        shot shotgun = shotgunSign.AddComponent<shot>();
-        shotgun.cost = 900;
-        heavySign.SetActive(true);
+        GameObject shotgunSign = scene.Spawn.shotty, heavySign = scene.Spawn.MGun;
         shotgunSign.SetActive(true);
+        heavySign.SetActive(true);
 
-        scene.Spawn.money = 800;
-        Hit(heavySign, 0f);
-        Hit(shotgunSign, 30f);
+        scene.Spawn.money = 8000;
+        Shoot(scene, heavySign.transform.position);
         Assert.Equal(1, scene.Selector.currentWeapon);
-        Assert.Equal(800, scene.Spawn.money);
-        Assert.Equal(70, shotgun.hitpoints);
+        Assert.Equal(8000, scene.Spawn.money);
 
-        scene.Spawn.money = 1000;
-        Hit(shotgunSign, 0f);
+        Shoot(scene, shotgunSign.transform.position);
         Assert.Equal(4, scene.Selector.currentWeapon);
-        Assert.Equal(100, scene.Spawn.money);
-        scene.Spawn.money = 801;
-        Hit(heavySign, 0f);
+        Assert.Equal(3000, scene.Spawn.money);
+        Assert.Equal(80, shotgunSign.GetComponent<shot>().hitpoints);
+        scene.Spawn.money = 8001;
+        Shoot(scene, heavySign.transform.position);
         Assert.Equal(5, scene.Selector.currentWeapon);
         Assert.Equal(1, scene.Spawn.money);
 
