@@ -16,10 +16,10 @@ public class PlayerTests : GameTest
         Hit(player.gameObject, 300f);
         Assert.Equal(700, player.hitpoints);
         Run(0.6f);
-        Assert.Equal(0, GameObject.Find("damtex").GetComponent<UnityEngine.UI.RawImage>().alpha, 3);
+        Assert.Equal(0.3f, GameObject.Find("damtex").GetComponent<UnityEngine.UI.RawImage>().alpha, 3);
         Hit(player.gameObject, 100f);
         Run(0.6f);
-        Assert.Equal(0.3f, GameObject.Find("damtex").GetComponent<UnityEngine.UI.RawImage>().alpha, 3);
+        Assert.Equal(0.4f, GameObject.Find("damtex").GetComponent<UnityEngine.UI.RawImage>().alpha, 3);
         player.regen = 100;
         Run(8);
         Assert.InRange(player.hitpoints, 1000, 1004);
@@ -52,7 +52,7 @@ public class PlayerTests : GameTest
         PlayerPrefs.SetInt("bank", 4321);
         scene.Player.zombies = 7;
         scene.Player.regen = 0;
-        Hit(scene.Player.gameObject, 1000f);
+        Hit(scene.Player.gameObject, 999f);
         Assert.False(scene.Player.MMOLD.activeSelf);
         Hit(scene.Player.gameObject, 1f);
         Assert.True(scene.Player.MMOLD.activeSelf);
@@ -74,14 +74,12 @@ public class PlayerTests : GameTest
         Run(0.1f);
         scene.Player.regen = 0;
         Hit(scene.Player.gameObject, 1000f);
-        Hit(scene.Player.gameObject, 1f);
         Assert.False(scene.Player.MMOLD.activeSelf);
-        Assert.Equal(999, scene.Player.hitpoints);
+        Assert.Equal(1000, scene.Player.hitpoints);
         Assert.False(zombie.isAlive);
         Assert.Equal(1000, boss.hitpoints);
         Assert.True(GameObject.Find("resurrection").activeSelf);
         Hit(scene.Player.gameObject, 1000f);
-        Hit(scene.Player.gameObject, 1f);
         Assert.True(scene.Player.MMOLD.activeSelf);
     }
 

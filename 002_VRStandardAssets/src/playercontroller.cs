@@ -347,12 +347,12 @@ public class playercontroller : MonoBehaviour
         }
     }
     /// <summary>
-    /// Order matters: the flash and the death check use hitpoints before this hit is subtracted, so
-    /// die() runs on the first hit that arrives once hitpoints are already at or below zero.
+    /// The hit is subtracted first; the flash and the death check use the hitpoints it leaves.
     /// </summary>
     void Damage(float damage)
     {
         print("DAMAGE " + damage);
+        hitpoints = hitpoints - damage;
         float x = hitpoints/1000.0f;
 		// Alpha is scaled against a fixed 1000, not maxhitpoints. For example, 250 hitpoints gives
 		// 1 - 0.25 = 0.75 opacity, faded in over 0.5 s.
@@ -375,7 +375,6 @@ public class playercontroller : MonoBehaviour
             hurtsounds[counter] = hurtsounds[0];
             hurtsounds[0] = myAudioSource.clip;
         }
-        hitpoints = hitpoints - damage;
     }
 		
 }
