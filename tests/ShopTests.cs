@@ -174,41 +174,39 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job21_AOneOffUnlockIsBoughtFromTheTotalAboveItsPrice()
+    public void Job21_OneOffUnlocksInOneVisitAreBoughtFromTheTotalLeftAboveTheirPrice()
     {
-        PlayerPrefs.SetInt("total", 5000);
+        PlayerPrefs.SetInt("total", 7500);
         GameObject banksy = Obj("bank");
         TextMesh bankText = banksy.AddComponent<TextMesh>();
         banksy.AddComponent<bank>();
         banksy.SetActive(true);
-        GameObject go = Obj("DT");
-        TextMesh text = go.AddComponent<TextMesh>();
-        text.text = "Double tap";
-        BoxCollider box = go.AddComponent<BoxCollider>();
+        GameObject mc = Sign("MC", banksy), fr = Sign("FR", banksy);
+        Run(0.1f);
+
+        Hit(mc, 1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("MC"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("total"));
+        Assert.Equal("MC✓", mc.GetComponent<TextMesh>().text);
+        Assert.Equal(Color.black, mc.GetComponent<TextMesh>().color);
+        Assert.False(mc.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("Bank: $5000", bankText.text);
+
+        Hit(fr, 1f);
+        Assert.Equal(0, PlayerPrefs.GetInt("FR"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("total"));
+        Assert.True(fr.GetComponent<BoxCollider>().enabled);
+    }
+
+    static GameObject Sign(string upgrade, GameObject banksy)
+    {
+        GameObject go = Obj(upgrade);
+        go.AddComponent<TextMesh>().text = upgrade;
+        go.AddComponent<BoxCollider>();
         upgrades unlock = go.AddComponent<upgrades>();
-        unlock.upgrade = "DT";
+        unlock.upgrade = upgrade;
         unlock.banksy = banksy;
         go.SetActive(true);
-        Run(0.1f);
-        Hit(go, 1f);
-        Assert.Equal(0, PlayerPrefs.GetInt("DT"));
-
-        PlayerPrefs.SetInt("total", 12000);
-        GameObject go2 = Obj("RE");
-        go2.AddComponent<TextMesh>();
-        BoxCollider box2 = go2.AddComponent<BoxCollider>();
-        upgrades unlock2 = go2.AddComponent<upgrades>();
-        unlock2.upgrade = "RE";
-        unlock2.banksy = banksy;
-        go2.SetActive(true);
-        Run(0.1f);
-        Hit(go2, 1f);
-        Assert.Equal(1, PlayerPrefs.GetInt("RE"));
-        Assert.Equal(2000, PlayerPrefs.GetInt("total"));
-        Assert.Equal("✓", go2.GetComponent<TextMesh>().text);
-        Assert.Equal(Color.black, go2.GetComponent<TextMesh>().color);
-        Assert.False(box2.enabled);
-        Assert.True(box.enabled);
-        Assert.Equal("Bank: $2000", bankText.text);
+        return go;
     }
 }

@@ -13,8 +13,6 @@ public class upgrades : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		// Read once at start; spending from "total" elsewhere during the scene is not seen here.
-		totalmoney = PlayerPrefs.GetInt("total");	
 	}
 
 	/// <summary>
@@ -23,6 +21,8 @@ public class upgrades : MonoBehaviour
 	/// </summary>
 	public void Damage (float damage)
 	{
+		// Read at each purchase, so a buy at another sign is seen here.
+		totalmoney = PlayerPrefs.GetInt("total");
 		if (upgrade == "DT") 
 		{
 			// Strictly greater, so exactly 5000 is not enough.
