@@ -41,6 +41,26 @@ public class ShopTests : GameTest
         return shop;
     }
 
+    static upgraderayPP Other()
+    {
+        GameObject cam = Shop(out upgraderayPP shop);
+        shop.camera1 = cam.GetComponent<Camera>();
+        shop.aim = Obj("aim");
+        shop.tex = Obj("tex").AddComponent<TextMesh>();
+        shop.tex2 = Obj("tex2").AddComponent<TextMesh>();
+        return shop;
+    }
+
+    static upgradecon Controller()
+    {
+        GameObject cam = Shop(out upgradecon shop);
+        shop.camera1 = cam;
+        shop.aim = Obj("aim");
+        shop.tex = Obj("tex").AddComponent<TextMesh>();
+        shop.tex2 = Obj("tex2").AddComponent<TextMesh>();
+        return shop;
+    }
+
     static void Press(float seconds)
     {
         Input.SetButton("Fire1", true);
@@ -118,6 +138,21 @@ public class ShopTests : GameTest
         Assert.Equal(100001, PlayerPrefs.GetInt("bank"));
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Job20_TheOtherShopsChargeForMovementOnlyUntilItIsBought(bool controller)
+    {
+        PlayerPrefs.SetInt("movement", 1);
+        PlayerPrefs.SetInt("bank", 2500000);
+        if (controller) Controller(); else Other();
+        Sign("move", new Vector3(0, 0, 5));
+        OVRInput.SetButton(OVRInput.Button.PrimaryIndexTrigger, true);
+        Press(0.5f);
+        Assert.Equal(2, PlayerPrefs.GetInt("movement"));
+        Assert.Equal(1500000, PlayerPrefs.GetInt("bank"));
+    }
+
     [Fact]
     public void Job20_SecondScaleSignsStopAtTheirEndLevels()
     {
@@ -139,11 +174,7 @@ public class ShopTests : GameTest
     {
         PlayerPrefs.SetInt("reload", 28);
         PlayerPrefs.SetInt("bank", 1000000);
-        GameObject cam = Shop(out upgraderayPP shop);
-        shop.camera1 = cam.GetComponent<Camera>();
-        shop.aim = Obj("aim");
-        shop.tex = Obj("tex").AddComponent<TextMesh>();
-        shop.tex2 = Obj("tex2").AddComponent<TextMesh>();
+        Other();
         Sign("UP2", new Vector3(0, 0, 5), "reload", true);
         Press(0.1f);
         Assert.Equal(30, PlayerPrefs.GetInt("reload"));
@@ -158,11 +189,7 @@ public class ShopTests : GameTest
     {
         PlayerPrefs.SetInt("SMRF", 60);
         PlayerPrefs.SetInt("bank", 70000);
-        GameObject cam = Shop(out upgradecon shop);
-        shop.camera1 = cam;
-        shop.aim = Obj("aim");
-        shop.tex = Obj("tex").AddComponent<TextMesh>();
-        shop.tex2 = Obj("tex2").AddComponent<TextMesh>();
+        upgradecon shop = Controller();
         Sign("UP", new Vector3(0, 0, 5), "SMRF", true);
         Press(0.1f);
         Assert.Equal(60, PlayerPrefs.GetInt("SMRF"));
@@ -181,7 +208,7 @@ public class ShopTests : GameTest
         TextMesh bankText = banksy.AddComponent<TextMesh>();
         banksy.AddComponent<bank>();
         banksy.SetActive(true);
-        GameObject mc = Sign("MC", banksy), fr = Sign("FR", banksy);
+        GameObject mc = Unlock("MC", banksy), fr = Unlock("FR", banksy);
         Run(0.1f);
 
         Hit(mc, 1f);
@@ -198,7 +225,7 @@ public class ShopTests : GameTest
         Assert.True(fr.GetComponent<BoxCollider>().enabled);
     }
 
-    static GameObject Sign(string upgrade, GameObject banksy)
+    static GameObject Unlock(string upgrade, GameObject banksy)
     {
         GameObject go = Obj(upgrade);
         go.AddComponent<TextMesh>().text = upgrade;

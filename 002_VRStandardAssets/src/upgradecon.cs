@@ -144,12 +144,11 @@ public class upgradecon : MonoBehaviour {
                     StartCoroutine(reset());
                 }
             }
-            if(hit.transform.tag == "move")
+            // Shown only while "movement" equals 1; buying sets it to 2, which hides the offer.
+            if(hit.transform.tag == "move" && PlayerPrefs.GetInt("movement") == 1)
             {
                 cost = 1000000;
                 tex2.text = "$1,000,000";
-                // The move and resurrection purchases never clear shootable, so a held trigger can
-                // charge once per frame until the bank drops to the cost.
                 if (OVRInput.Get(OVRInput.Button.PrimaryIndexTrigger) && shootable == true)
                 {
                     bank = PlayerPrefs.GetInt("bank");

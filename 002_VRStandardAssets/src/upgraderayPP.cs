@@ -158,9 +158,8 @@ public class upgraderayPP : MonoBehaviour {
 				}
 			}
 			
-			// Unlike the res check below, this has no "movement" state test, so the movement sign
-			// keeps charging on every press while looked at.
-			if (hit.transform.tag == "move") {
+			// Like the res check below: only while "movement" is 1, after which it is set to 2.
+			if ((hit.transform.tag == "move") && (PlayerPrefs.GetInt ("movement") == 1)) {
 				
 				cost = 1000000;
 				tex2.text = "$1,000,000";
