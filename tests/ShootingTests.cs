@@ -22,21 +22,27 @@ public class ShootingTests : GameTest
         MainScene scene = Play();
         PlayerPrefs.SetInt("SMDA", 30);
         PlayerPrefs.SetInt("SMMC", 40);
+        PlayerPrefs.SetInt("SMRF", 70);
+        PlayerPrefs.SetInt("PIRF", 50);
         PlayerPrefs.SetInt("SHDA", 50);
         PlayerPrefs.SetInt("SHRF", 30);
         PlayerPrefs.SetInt("HMDA", 45);
         PlayerPrefs.SetInt("HMMC", 50);
+        PlayerPrefs.SetInt("HMRF", 30);
         PlayerPrefs.SetInt("reload", 15);
         foreach (int slot in new[] { 2, 3, 4, 5 }) { scene.Selector.currentWeapon = slot; Run(0.1f); }
         Assert.Equal(30, scene.Guns[2].damage);
         Assert.Equal(20, scene.Guns[2].magcapacity);
+        Assert.Equal(3.5f, scene.Guns[2].fireAnimSpeed);
         Assert.Equal(10, scene.Guns[3].damage);
         Assert.Equal(20, scene.Guns[3].magcapacity);
+        Assert.Equal(2.5f, scene.Guns[3].fireAnimSpeed);
         Assert.Equal(350, scene.Guns[4].damage);
         Assert.Equal(1.5f, scene.Guns[4].fireAnimSpeed);
         Assert.Equal(6, scene.Guns[4].magcapacity);
         Assert.Equal(45, scene.Guns[5].damage);
         Assert.Equal(50, scene.Guns[5].magcapacity);
+        Assert.Equal(1.5f, scene.Guns[5].fireAnimSpeed);
         Assert.Equal(1.5f, scene.Guns[5].anim["HMGreload"].speed);
     }
 
@@ -151,9 +157,9 @@ public class ShootingTests : GameTest
         }
         int normal = ShotsInTwoSeconds(20);
         EngineLoop.Reset();
-        int fast = ShotsInTwoSeconds(40);
+        int fast = ShotsInTwoSeconds(30);
         Assert.InRange(normal, 7, 9);
-        Assert.InRange(fast, 14, 17);
+        Assert.InRange(fast, 11, 13);
     }
 
     [Fact]

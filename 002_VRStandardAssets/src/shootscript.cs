@@ -100,20 +100,18 @@ public class shootscript : MonoBehaviour {
 
 		if (gun == "pistol2fire") {
 			damage = PlayerPrefs.GetInt ("PIDA");
-			// Integer division: a saved rate of 30 gives 1, and anything under 20 gives 0, which
-			// stops the fire animation from advancing.
-			fireAnimSpeed = PlayerPrefs.GetInt ("PIRF") / 20;
+			// A saved rate of 30 gives 1.5; anything unset gives 0, which stops the fire animation.
+			fireAnimSpeed = PlayerPrefs.GetInt ("PIRF") / 20f;
 			magcapacity = PlayerPrefs.GetInt ("PIMC")/2;
 		}
 		if (gun == "smgfire") {
 			damage = PlayerPrefs.GetInt("SMDA");
-			fireAnimSpeed = PlayerPrefs.GetInt("SMRF")/20;
+			fireAnimSpeed = PlayerPrefs.GetInt("SMRF")/20f;
 			magcapacity = PlayerPrefs.GetInt("SMMC")/2;
 		}
 		if (gun == "shotgun2fire") {
 			print (fireAnimSpeed);
 			damage = PlayerPrefs.GetInt ("SHDA")*7;
-			// Only the shotgun divides by 20f, so a saved 30 gives 1.5 here.
 			fireAnimSpeed = PlayerPrefs.GetInt ("SHRF")/20f;
 			// A saved capacity of 24 gives 4 shells; any value under 5 gives 0.
 			magcapacity = PlayerPrefs.GetInt ("SHMC")/5;
@@ -122,7 +120,7 @@ public class shootscript : MonoBehaviour {
 		}
 		if(gun == "HMGfire"){
 			damage = PlayerPrefs.GetInt ("HMDA");
-			fireAnimSpeed = PlayerPrefs.GetInt ("HMRF")/20;
+			fireAnimSpeed = PlayerPrefs.GetInt ("HMRF")/20f;
 			magcapacity = PlayerPrefs.GetInt ("HMMC");
 		}
 		 
@@ -131,7 +129,7 @@ public class shootscript : MonoBehaviour {
 		if (gun == "pistol3fire1") {
 			 
 			damage = PlayerPrefs.GetInt ("PIDA")/2;
-			fireAnimSpeed = PlayerPrefs.GetInt ("PIRF")/20;
+			fireAnimSpeed = PlayerPrefs.GetInt ("PIRF")/20f;
 			magcapacity = PlayerPrefs.GetInt ("PIMC");
 		}
 
