@@ -33,7 +33,10 @@ public class EnemyTests : GameTest
         Assert.True(Fallen(6) && Fallen(7) && Fallen(8));
         Assert.False(Fallen(1));
         Assert.Equal(1000, scene.Player.hitpoints);
-        Run(30);
+        Run(3);
+        ZombieControl1.doorS = 4; // a rebuild while it chases: on arrival it still hits the player
+        Run(27);
+        Assert.Equal(4, ZombieControl1.doorS);
         Assert.True(scene.Player.hitpoints < 1000);
         Assert.Equal(0, (1000 - scene.Player.hitpoints) % 200);
         float hp = scene.Player.hitpoints;

@@ -262,13 +262,11 @@ public class ZombieControl1 : MonoBehaviour
 
     /// <summary>
     /// Follows the player, re-aiming once a second, until within attackd, then punches. dist is
-    /// taken once on entry, so the hit-or-door choice below uses the distance at the start of the
-    /// chase.
+    /// taken on arrival, so the hit-or-door choice below uses the distance the chase ended at.
     /// </summary>
     private IEnumerator CheckDistance2()
     {
         hurt = true;
-        dist = Vector3.Distance(player.transform.position, transform.position);
         while (Vector3.Distance(player.transform.position, transform.position) > attackd)
         {
             print(gameObject + " " + nav.destination + " Checking DIstance: " + Vector3.Distance(transform.position, player.transform.position) + followplayer);
@@ -279,6 +277,7 @@ public class ZombieControl1 : MonoBehaviour
             }
             yield return new WaitForSeconds(1);
         }
+        dist = Vector3.Distance(player.transform.position, transform.position);
         kill(true);
         if (followplayer)
         {
