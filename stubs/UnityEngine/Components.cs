@@ -46,8 +46,7 @@ namespace UnityEngine
         {
             float dist = (transform.position - position).magnitude;
             if (dist >= radius) return;
-            Vector3 d = transform.position - (position - new Vector3(0, upwardsModifier, 0));
-            Vector3 dir = d.magnitude < 1e-6f ? Vector3.up : d * (1 / d.magnitude);
+            Vector3 dir = (transform.position - (position - new Vector3(0, upwardsModifier, 0))).DirectionOrUp();
             float change = force * (1 - dist / radius) * (mode == ForceMode.Force ? Time.deltaTime : 1);
             velocity = velocity + dir * change;
         }

@@ -328,8 +328,7 @@ namespace UnityEngine
 
         static void Hit(Collider self, Collider other, Vector3 point, Vector3 relative)
         {
-            Vector3 n = (self.transform.position - other.transform.position);
-            n = n.magnitude < 1e-6f ? Vector3.up : n * (1 / n.magnitude);
+            Vector3 n = (self.transform.position - other.transform.position).DirectionOrUp();
             Collision col = new Collision
             {
                 gameObject = other.gameObject,

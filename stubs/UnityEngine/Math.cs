@@ -15,6 +15,8 @@ namespace UnityEngine
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        /// <summary>The unit vector along this one; up for a zero vector.</summary>
+        internal Vector3 DirectionOrUp() { float m = magnitude; return m < 1e-6f ? up : this * (1 / m); }
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
