@@ -78,6 +78,9 @@ public class UtilityTests : GameTest
         Input.SetKey("left shift", true);
         EngineLoop.Step(dt);
         Assert.Equal(0.4f, fly.moveSpeed);
+        Input.SetKey("left shift", false);
+        EngineLoop.Step(dt);
+        Assert.Equal(15f, fly.moveSpeed);
     }
 
     [Fact]

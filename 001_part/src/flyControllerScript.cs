@@ -28,8 +28,9 @@ public partial class flyControllerScript : MonoBehaviour {
 			transform.position = (transform.position + (transform.up * moveSpeed));
 		}
 		if(Input.GetKey("left shift")) {
-			// Once shift is pressed, speed stays 0.4 for good, since nothing here sets it back.
 			moveSpeed = 0.4f;
+		} else {
+			moveSpeed = 15.0f;
 		}
 	}
 	virtual public void Main () {
