@@ -71,8 +71,8 @@ public class Tall : MonoBehaviour {
 
     }
     /// <summary>
-    /// Halts the agent on every hit. Damage is truncated, so 12.9 deals 12, and death needs hp
-    /// below zero, so exactly 0 survives.
+    /// Halts the agent on every hit; a surviving hit then plays shotdown, which resumes the chase.
+    /// Damage is truncated, so 12.9 deals 12, and death needs hp below zero, so exactly 0 survives.
     /// </summary>
     public void Damage(float damage)
     {
@@ -87,6 +87,10 @@ public class Tall : MonoBehaviour {
             {
                 nav.speed = 0;
                 StartCoroutine(die());
+            }
+            else
+            {
+                StartCoroutine(shotdown());
             }
         }
     }
@@ -209,11 +213,11 @@ public class Tall : MonoBehaviour {
        
             
         
-        // Deals 200 damage every 2 s while alive and hurt is set; each pass also starts a follow
-        // check.
+        // Deals 200 damage every 2 s while alive and hurt is set; one follow check watches for the
+        // player leaving.
+        StartCoroutine(follow());
         while (isalive == true && hurt == true)
         {
-            StartCoroutine(follow());
             player.transform.SendMessageUpwards("Damage", 200f, SendMessageOptions.DontRequireReceiver);
             yield return new WaitForSeconds(2);
         }

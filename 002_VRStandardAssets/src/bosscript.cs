@@ -66,9 +66,8 @@ public class bosscript : MonoBehaviour {
 
 	IEnumerator hurtplayer(){
 		print ("START HURT");
+		StartCoroutine (follow ());
 		while (isAlive && hurt == true) {
-
-			StartCoroutine (follow ());
 
 			// DontRequireReceiver avoids an error when nothing up the hierarchy handles Damage.
 			player.transform.SendMessageUpwards ("Damage", 700f, SendMessageOptions.DontRequireReceiver);
