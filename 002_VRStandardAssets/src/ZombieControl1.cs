@@ -10,7 +10,7 @@ using UnityEngine.AI;
 public class ZombieControl1 : MonoBehaviour
 {
     public GameObject player;
-    public static bool followplayer;
+    public bool followplayer;
     /// <summary>
     /// Planks left on the second doorway (wood5..wood8), counting down from 4; shared by all
     /// enemies not in group 2.
@@ -52,6 +52,7 @@ public class ZombieControl1 : MonoBehaviour
     {
         hitpoints = hitpoints - damage;
         headshot = headzom.GetComponent<head>().headshot;
+        headzom.GetComponent<head>().headshot = false;
         if (headshot)
         {
             hitpoints = hitpoints - (damage * 2);
@@ -392,7 +393,7 @@ public class ZombieControl1 : MonoBehaviour
 
     /// <summary>
     /// Hits the player for 200 every 2.9 seconds while within 9 units. Moving beyond 9 units
-    /// restarts the chase and clears hurt, which ends this loop.
+    /// restarts the chase and ends this loop.
     /// </summary>
     IEnumerator hurtplayer()
     {
@@ -403,7 +404,7 @@ public class ZombieControl1 : MonoBehaviour
                 nav.SetDestination(player.transform.position);
                 StartCoroutine(CheckDistance2());
                 kill(false);
-                hurt = false;
+                yield break;
             }
             if (Vector3.Distance(player.transform.position, transform.position) < 9)
             {

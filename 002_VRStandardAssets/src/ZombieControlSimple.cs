@@ -37,9 +37,10 @@ public class ZombieControlSimple : MonoBehaviour {
 	public void Damage(float damage)
 	{
 		hitpoints -= damage;
-		// The head component's flag is read on every hit, so a body hit after a head hit still
-		// counts as a headshot while that flag stays set.
+		// The head component's flag is read and cleared on every hit, so only a hit that reached
+		// the head counts as a headshot.
 		headshot = headzom.GetComponent<head> ().headshot;
+		headzom.GetComponent<head> ().headshot = false;
 		if (headshot == true) {
 			// A headshot takes three times the damage in all: 100 damage removes 300 hitpoints.
 			hitpoints -= damage * 2;
@@ -72,7 +73,7 @@ public class ZombieControlSimple : MonoBehaviour {
 
 		// Stopping all coroutines cancels any pending SetSpeed, so a corpse is never set moving
 		// again.
-		if (hitpoints <= 0)
+		if (hitpoints <= 0 && isAlive == true)
 		{
 			player.GetComponent<playercontroller>().zombies++;
 			StopAllCoroutines ();
@@ -111,8 +112,7 @@ public class ZombieControlSimple : MonoBehaviour {
 			}
 
 
-			// Both kill paths pay this, but repeated hits after death pay it again, because
-			// nothing blocks hits once hitpoints are at or below zero.
+			// Both kill paths pay this once; isAlive keeps later hits on the body from paying again.
 			if (GameObject.Find ("SpawnObject") != null) {
 				GameObject.Find ("SpawnObject").GetComponent<spawn> ().money += 200;
 			}
@@ -257,15 +257,16 @@ public class ZombieControlSimple : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This repeats 200 damage every 2.9 seconds while the static followplayer stays true, even if
-	/// the player has moved away.
+	/// This repeats 200 damage every 2.9 seconds while the player stays within 6 units; then
+	/// doordown sends the zombie after the player again.
 	/// </summary>
 	IEnumerator hurtplayer()
 	{
-		while (followplayer == true) {
+		while (followplayer == true && Vector3.Distance (player.transform.position, transform.position) < 6) {
 			player.transform.SendMessageUpwards ("Damage", 200f, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds (2.9f);
 		}
+		StartCoroutine("doordown");
 		yield return null;
 	}
 

@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 public class ZombieControlTutorial : MonoBehaviour {
 
 	GameObject player;
-	public static bool followplayer;
+	public bool followplayer;
 	public static int doorS;
 	static int doorS2;
 	NavMeshAgent nav;
@@ -34,6 +34,7 @@ public class ZombieControlTutorial : MonoBehaviour {
 	{
 		hitpoints -= damage;
 		headshot = headzom.GetComponent<head> ().headshot;
+		headzom.GetComponent<head> ().headshot = false;
 		if (headshot == true) {
 			hitpoints -= damage * 2;
 		}
@@ -59,7 +60,7 @@ public class ZombieControlTutorial : MonoBehaviour {
 
 
 
-		if (hitpoints <= 0)
+		if (hitpoints <= 0 && isAlive == true)
 		{
 			player.GetComponent<playercontroller>().zombies++;
 			StopAllCoroutines ();
@@ -167,8 +168,6 @@ public class ZombieControlTutorial : MonoBehaviour {
 		{
 			print (gameObject+"follow door code");
 
-			// followplayer is static, so setting it false here also stops hurtplayer loops on
-			// every other zombie.
 			followplayer = false;
 			nav.SetDestination(DoorPos);
 			StartCoroutine(CheckDistance(DoorPos));
@@ -263,8 +262,7 @@ public class ZombieControlTutorial : MonoBehaviour {
 			}
 		}
 		yield return null;
-		// After the door is down, the zombie chases the player and the shared followplayer flag is
-		// set for every zombie.
+		// After the door is down, the zombie chases the player.
 		kill (false);
 		nav.SetDestination(player.transform.position);
 		StartCoroutine(CheckDistance(player.transform.position));
@@ -287,14 +285,16 @@ public class ZombieControlTutorial : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This repeats 200 damage every 2.9 seconds while the static followplayer stays true.
+	/// This repeats 200 damage every 2.9 seconds while the player stays within 6 units; then
+	/// doordown sends the zombie after the player again.
 	/// </summary>
 	IEnumerator hurtplayer()
 	{
-		while (followplayer == true) {
+		while (followplayer == true && Vector3.Distance (player.transform.position, transform.position) < 6) {
 			player.transform.SendMessageUpwards ("Damage", 200f, SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds (2.9f);
 		}
+		StartCoroutine("doordown");
 		yield return null;
 	}
 
