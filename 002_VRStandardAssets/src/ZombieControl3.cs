@@ -179,14 +179,15 @@ public class ZombieControl3 : MonoBehaviour {
         gameTime += 1f * Time.deltaTime;
         if (gameTime >= deathTime)
         {
-            // DestroyImmediate removes the object during this Update, so nothing after it in this
-            // frame should touch the enemy.
-            DestroyImmediate(gameObject);
+            // Destroy removes the object at the end of the frame, so the rest of this Update still
+            // finds its parts.
+            Destroy(gameObject);
         }
         if (hitpoints > 0)
         {
 
             headshot = false;
+            headzom.GetComponent<head>().headshot = false;
         }
         // Keeps a dead enemy still while its death animation plays.
         if (hitpoints < 0)
@@ -213,9 +214,8 @@ public class ZombieControl3 : MonoBehaviour {
                             rb.AddExplosionForce(250, explosionPos, 5, 3.0F);
                         }
                     }
-                    // The object is gone after this call, yet the lines below still run in the
-                    // same frame.
-                    DestroyImmediate(gameObject);
+                    // Removed at the end of the frame, after the lines below have run.
+                    Destroy(gameObject);
                 }
                 else
                 {

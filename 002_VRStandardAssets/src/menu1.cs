@@ -181,6 +181,7 @@ public class menu1 : MonoBehaviour {
 
 		if (hitpoints > 0) {
 			headshot = false;
+			headzom.GetComponent<head> ().headshot = false;
 		}
 
 		if (hitpoints < 0) {
