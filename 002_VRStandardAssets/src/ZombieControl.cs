@@ -94,14 +94,18 @@ public class ZombieControl : MonoBehaviour {
         if (GameObject.Find("wood4") == null)
         {
             print("wood4 gone");
-            // Requires an object named weaponroot; from here every frame within 6 units deals 10
-            // damage.
+            // Requires an object named weaponroot; from here a living zombie within 6 units deals
+            // 200 damage after 1 second, then every 2.9 seconds.
             waypoint1.transform.position = GameObject.Find("weaponroot").transform.position;
             agent.SetDestination(waypoint1.transform.position);
-            if (dist < 6)
+            if (dist < 6 && isAlive == true)
             {
-
-                player.transform.SendMessageUpwards("Damage", 10f, SendMessageOptions.DontRequireReceiver);
+                timer += 1 * Time.deltaTime;
+                if (timer > 1)
+                {
+                    player.transform.SendMessageUpwards("Damage", 200f, SendMessageOptions.DontRequireReceiver);
+                    timer = -1.9f;
+                }
                 anim.SetBool("punch", true);
             }
 

@@ -47,20 +47,20 @@ public class ZombieControl2 : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        // Resting position of the door's last plank; any other position of wood4 is taken as an
+        // Resting position of the door's last plank; any other position of wood8 is taken as an
         // open door.
         wood8b = new Vector3(34.9f, 2.54f, 12.82f);
         hitpoints = GameObject.Find("SpawnObject").GetComponent<spawn>().hitpoints;
         oldhitpoints = hitpoints;
 		player = GameObject.FindGameObjectWithTag ("Player");
         playerC = GameObject.FindGameObjectWithTag("MainCamera");
-        if (GameObject.Find("wood4") == null)
+        if (GameObject.Find("wood8") == null)
         {
           
         }
         else
         {
-            waypoint1.transform.position = GameObject.Find("wood4").transform.position;
+            waypoint1.transform.position = GameObject.Find("wood8").transform.position;
         }
         print(GameObject.Find("door"));
         print("waypoint set to " + waypoint1.transform.position);
@@ -95,8 +95,8 @@ public class ZombieControl2 : MonoBehaviour
         }
             float distance1 = Vector3.Distance(waypoint1.transform.position, transform.position);
             distance1 = Mathf.Abs(distance1);
-        // Update calls Find for wood4 every frame and needs it to exist.
-        if (GameObject.Find("wood4").transform.position != wood8b)
+        // Update calls Find for wood8 every frame and needs it to exist.
+        if (GameObject.Find("wood8").transform.position != wood8b)
         {
                 print("wood8 gone");
                 waypoint1.transform.position = GameObject.Find("weaponroot").transform.position;
@@ -105,7 +105,13 @@ public class ZombieControl2 : MonoBehaviour
                 {
                     if (isAlive == true)
                     {
-                        player.transform.SendMessageUpwards("Damage", 10.0f, SendMessageOptions.DontRequireReceiver);
+                        // The first hit comes after 1 second in reach, then one every 2.9 seconds.
+                        timer += 1f * Time.deltaTime;
+                        if (timer > 1.0f)
+                        {
+                            player.transform.SendMessageUpwards("Damage", 200.0f, SendMessageOptions.DontRequireReceiver);
+                            timer = -1.9f;
+                        }
                         anim.SetBool("punch", true);
                     }
                 }
@@ -161,6 +167,7 @@ public class ZombieControl2 : MonoBehaviour
         {
 
             headshot = false;
+            headzom.GetComponent<head>().headshot = false;
         }
         // Exactly 0 hit points does not count as dead here; isAlive makes the kill pay out only
         // once.
