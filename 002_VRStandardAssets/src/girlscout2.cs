@@ -9,6 +9,7 @@ public class girlscout2 : MonoBehaviour {
     public GameObject victim;
     bool bite = false;
     public GameObject RAG;
+    float walkspeed;
 
     void OnCollisionEnter(Collision col) {
         if (col.gameObject.name == "Shae") {
@@ -28,11 +29,12 @@ public class girlscout2 : MonoBehaviour {
 			yield return new WaitForSeconds(.5f);
 		}
 		nav.speed = 0;
-		// Integer Random.Range(1, 3) returns only 1 or 2.
-		if (Random.Range (1, 3) > 2) {
+		// Integer Random.Range(1, 3) returns only 1 or 2; one roll picks one of the two.
+		int roll = Random.Range (1, 3);
+		if (roll > 1) {
 			anim.SetInteger ("Attack", 1);
 		}
-		if (Random.Range (1, 3) < 2) {
+		if (roll < 2) {
 			anim.SetInteger ("Attack", 1);
 		}
 
@@ -41,12 +43,14 @@ public class girlscout2 : MonoBehaviour {
 
 	/// <summary>
 	/// The 2.5-unit release distance exceeds the 2-unit attack distance, so between the two the
-	/// zombie keeps its current state instead of flipping each check.
+	/// zombie keeps its current state instead of flipping each check. On release it walks again at
+	/// its starting speed.
 	/// </summary>
 	IEnumerator checkdist () {
 		while (Vector3.Distance (this.transform.position, PC.transform.position) < 2.5f) {
 			yield return new WaitForSeconds (.5f);
 		}
+		nav.speed = walkspeed;
 		StartCoroutine(biter ());
 		anim.SetInteger("Attack", 0);
 	}
@@ -54,6 +58,7 @@ public class girlscout2 : MonoBehaviour {
     void Start() {
         anim = GetComponent<Animator>();
         nav = GetComponent<NavMeshAgent>();
+        walkspeed = nav.speed;
 		StartCoroutine(biter());
     }
     /// <summary>
