@@ -294,6 +294,14 @@ public class TutorialTests : GameTest
         Run(5);
         Assert.Equal(1, scout2.GetComponent<Animator>().GetInteger("Attack"));
         Assert.Equal(0, scout2.GetComponent<NavMeshAgent>().speed);
+        for (int i = 0; i < 4; i++) // the player walks off: it follows and attacks again each time
+        {
+            pc.transform.position += new Vector3(0, 0, -5);
+            Run(1);
+            Assert.Equal(0, scout2.GetComponent<Animator>().GetInteger("Attack"));
+            Run(5);
+            Assert.Equal(1, scout2.GetComponent<Animator>().GetInteger("Attack"));
+        }
         Hit(scout2, 1f);
         Assert.False(scout2.activeSelf);
     }
