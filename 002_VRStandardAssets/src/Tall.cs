@@ -174,10 +174,14 @@ public class Tall : MonoBehaviour {
         dist = Vector3.Distance(player.transform.position, this.transform.position);
       
         // Re-paths every 0.25 s until within 10.5 units, turning toward the player on the
-        // horizontal plane only.
+        // horizontal plane only; a dead Tall, its agent disabled, stops here.
         while (dist > 10.5)
         {
             
+            if (isalive == false)
+            {
+                yield break;
+            }
             nav.transform.LookAt(new Vector3(player.transform.position.x, this.transform.position.y, player.transform.position.z));
             nav.SetDestination(player.transform.position);
             dist = Vector3.Distance(player.transform.position, this.transform.position);
