@@ -74,7 +74,7 @@ public class spawn : MonoBehaviour {
         // Explosion origin sits 3 units left of and 2 units below Door2; it is captured now
         // because door2 is destroyed later.
         explosionPos = new Vector3(door2.transform.position.x - 3, door2.transform.position.y - 2, door2.transform.position.z);
-        // highScore is read here but nextlevel overwrites the same key with the current level.
+        // highScore is read here; nextlevel saves the current level under the same key only above it.
         highScore = PlayerPrefs.GetInt(highScoreKey, 0);
         x1 = 1;
         money = 100;
@@ -84,7 +84,7 @@ public class spawn : MonoBehaviour {
         pp = true;
 
         // Level starts at 0 here; the first wave runs with level 0, so none of the level branches
-        // in loadlevel match and numz climbs to 4 with no spawns.
+        // in loadlevel match and its passes spawn nothing until level 1 takes over.
         nextlevel();
         StartCoroutine(CheckLevelUp());
     }
@@ -134,14 +134,16 @@ public class spawn : MonoBehaviour {
     }
 
     /// <summary>
-    /// Saves the level under the high-score key, then starts spawning.
+    /// Saves the higher of the level and the stored high score, then starts spawning.
     /// </summary>
     public void nextlevel()
     {
-        PlayerPrefs.SetInt(highScoreKey, level);
+        PlayerPrefs.SetInt(highScoreKey, Mathf.Max(level, highScore));
         PlayerPrefs.Save();
 
-        StartCoroutine(loadlevel());
+        // One wave loop at a time: a level that starts mid-wave takes over from the last one.
+        StopCoroutine("loadlevel");
+        StartCoroutine("loadlevel");
     }
 
     /// <summary>
@@ -252,10 +254,11 @@ public class spawn : MonoBehaviour {
                 }
                 x1 = 2;
             }
-            // Runs on every pass of level 6, so the 500 bonus, the nuke text coroutine and a
-            // zombie3 repeat per spawned pass.
-            if (level == 6)
+            // uu makes the 500 bonus, the nuke text and the zombie3 of level 6 come on its first
+            // pass only.
+            if (level == 6 && uu == true)
             {
+                uu = false;
                 nuktext.SetActive(true);
                 StartCoroutine(nukeytext());
                 nukk.active = true;

@@ -119,6 +119,7 @@ namespace UnityEngine
         internal static float Asin(float v) { return (float)Math.Asin(Math.Max(-1, Math.Min(1, v))); }
 
         public static float Abs(float f) { return Math.Abs(f); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
