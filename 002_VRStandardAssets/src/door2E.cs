@@ -3,6 +3,7 @@ using UnityEngine;
 public class door2E : MonoBehaviour {
 	Rigidbody rb;
 	Vector3 explosionPos;
+	bool blown;
 	// Use this for initialization
 	void Start () {
 		rb = GetComponent<Rigidbody> ();
@@ -14,8 +15,9 @@ public class door2E : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (GameObject.Find ("SpawnObject") != null) {
-			// The impulse is applied again every frame while level stays at 5.
-			if (GameObject.Find ("SpawnObject").GetComponent<spawn> ().level == 5) {
+			// The impulse is applied once, on the first frame of level 5.
+			if (GameObject.Find ("SpawnObject").GetComponent<spawn> ().level == 5 && blown == false) {
+				blown = true;
 				rb.AddExplosionForce (30, explosionPos, 10, -5, ForceMode.Impulse);
 				print ("explosion");
 

@@ -16,7 +16,7 @@ public class victim1 : MonoBehaviour {
 	}
 
 	void OnCollisionEnter(Collision col){
-		if (col.gameObject.name == "girlscout1") {
+		if (col.gameObject.name == "girlscout1" && pistol != null) {
 			anim.SetBool ("trip", true);
 			nav.speed = 0;
 			nav.acceleration = 0.8f;

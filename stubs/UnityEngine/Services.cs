@@ -137,6 +137,7 @@ namespace UnityEngine.VR
     public static class VRSettings
     {
         public static bool enabled { get; set; }
+        public static float renderScale { get; set; }
     }
 
     public static class InputTracking

@@ -46,6 +46,7 @@ namespace VRStandardAssets.Utils
         private void SetupVR()
         {
             VRSettings.enabled = true; // Enable VR playback.
+            VRSettings.renderScale = m_RenderScale;
         }
     }
 }
