@@ -110,7 +110,7 @@ public class ZombieControl : MonoBehaviour {
             }
 
         }
-        else if (dist < 6)
+        else if (dist < 6 && isAlive == true)
 
         {
             // Drops by one per frame in range, so each exact case value is reached. At 60 fps the

@@ -99,6 +99,8 @@ public class ZombieControl2 : MonoBehaviour
         if (GameObject.Find("wood8").transform.position != wood8b)
         {
                 print("wood8 gone");
+                // A rebuilt door is broken again from the start.
+                doorStrengh = 1000;
                 waypoint1.transform.position = GameObject.Find("weaponroot").transform.position;
                 agent.SetDestination(waypoint1.transform.position);
                 if (distance1 < 6)
@@ -118,7 +120,7 @@ public class ZombieControl2 : MonoBehaviour
         }
             else
             {
-                if (distance1 < 6)
+                if (distance1 < 6 && isAlive)
                 {
                     // The door loses 1 strength per frame while in reach, so how fast planks fall
                     // depends on frame rate. The extra decrement in cases 700 and 600 skips one

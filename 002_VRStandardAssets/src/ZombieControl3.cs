@@ -115,6 +115,8 @@ public class ZombieControl3 : MonoBehaviour {
         if (GameObject.Find("wood4").transform.position != wood4b)
         {
             nav.speed = 1.5f;
+            // A rebuilt door is broken again from the start.
+            doorStrengh = 1000;
             print("wood4 gone");
             waypoint1.transform.position = GameObject.Find("weaponroot").transform.position;
 
@@ -137,7 +139,7 @@ public class ZombieControl3 : MonoBehaviour {
         }
         else
         {
-            if (distance1 < 6)
+            if (distance1 < 6 && isAlive)
             {
                 // Door strength falls by 1 per frame in reach, so planks drop at 900, 800, 700 and
                 // 600 after about 100, 200, 300 and 400 frames.

@@ -113,6 +113,8 @@ public class menu1 : MonoBehaviour {
 		// Once wood4 has left its rest spot, the zombie heads for the player and deals damage.
 		if (GameObject.Find ("wood4").transform.position != wood4b) {
 			nav.speed = 1.5f;
+			// A rebuilt door is broken again from the start.
+			doorStrengh = 1000;
 			print ("wood4 gone");
 			waypoint1.transform.position = GameObject.Find ("weaponroot").transform.position;
 			if (distance < 6) {
@@ -130,7 +132,7 @@ public class menu1 : MonoBehaviour {
 				}
 			}
 		} else {
-			if (distance < 6) {
+			if (distance < 6 && isAlive == true) {
 				// This counts down once per frame while in reach, so plank timing depends on frame
 				// rate.
 				doorStrengh = doorStrengh - 1;
