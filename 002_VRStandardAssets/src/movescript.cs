@@ -48,6 +48,11 @@ public class movescript : MonoBehaviour {
 		OVRPlugin.cpuLevel = 3;
 	}
 
+	// The touchpad event outlives the scene, so the handler leaves it with this object.
+	void OnDestroy () {
+		OVRTouchpad.TouchHandler -= HandleTouchHandler;
+	}
+
 	void HandleTouchHandler(object sender, System.EventArgs e)
 	{
 		// Swipes move the player only when no controller is in use; a tap stops the movement.

@@ -443,6 +443,12 @@ public class shootscript : MonoBehaviour {
 
 	}
 
+    // The touchpad event outlives the scene, so the handler leaves it with this object.
+    void OnDestroy()
+    {
+        OVRTouchpad.TouchHandler -= HandleTouchHandler;
+    }
+
     /// <summary>
     /// A touchpad press reloads only if no animation is playing.
     /// </summary>

@@ -45,6 +45,10 @@ public class shootscript2 : MonoBehaviour {
 
 		OVRTouchpad.TouchHandler += HandleTouchHandler;
 	}
+	// The touchpad event outlives the scene, so the handler leaves it with this object.
+	void OnDestroy () {
+		OVRTouchpad.TouchHandler -= HandleTouchHandler;
+	}
 	void HandleTouchHandler(object sender, System.EventArgs e){
 		OVRTouchpad.TouchArgs touchArgs = (OVRTouchpad.TouchArgs)e;
 		if (touchArgs.TouchType == OVRTouchpad.TouchEvent.SingleTap) {

@@ -196,7 +196,10 @@ namespace UnityEngine
                 List<Transform> tree = Tree(go.transform).ToList();
                 foreach (Transform t in tree)
                     foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>())
+                    {
                         if (mb.live) { mb.live = false; Call(mb, "OnDisable"); }
+                        if (mb.awoken) Call(mb, "OnDestroy");
+                    }
                 foreach (Transform t in tree)
                 {
                     t.gameObject.destroyed = true;
@@ -208,6 +211,7 @@ namespace UnityEngine
             else if (obj is Component comp && !(obj is Transform))
             {
                 if (comp is MonoBehaviour mb && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
+                if (comp is MonoBehaviour gone && gone.awoken) Call(gone, "OnDestroy");
                 comp.removed = true;
                 comp.owner.components.Remove(comp);
                 routines.ForEach(c => { if (c.owner == (object)comp) c.done = true; });
