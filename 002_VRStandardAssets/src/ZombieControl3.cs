@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// Enemy driven from Update for the wood1..wood4 doorway, like ZombieControl2 with player damage on
-/// a timer.
+/// Enemy driven from Update for the wood1..wood4 doorway, like ZombieControl2 at the other one, with
+/// player damage on a timer.
 /// </summary>
 public class ZombieControl3 : MonoBehaviour {
 
