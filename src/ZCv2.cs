@@ -35,7 +35,7 @@ public class ZCv2 : MonoBehaviour
             // the ragdoll copy.
             gameObject.SetActive(false);
 
-            GameObject clone = (GameObject)Instantiate(ragdoll, transform.position, transform.rotation);
+            GameObject clone = Instantiate(ragdoll, transform.position, transform.rotation);
 
             // Ragdoll children must follow this model's child order; fewer children make GetChild
             // throw.

@@ -93,24 +93,24 @@ public class backup : MonoBehaviour {
 		// backups raises any value below its minimum, and the reads that follow repeat those
 		// already done in sets.
 		backups ();
-		health = (float)PlayerPrefs.GetInt ("health");
+		health = PlayerPrefs.GetInt ("health");
 		first = PlayerPrefs.GetInt ("first");
-		this.bank = (float)PlayerPrefs.GetInt ("bank");
-		reload = (float)PlayerPrefs.GetInt ("reload");
+		this.bank = PlayerPrefs.GetInt ("bank");
+		reload = PlayerPrefs.GetInt ("reload");
 		res = PlayerPrefs.GetInt ("res");
 		movement = PlayerPrefs.GetInt ("movement");
-		PIDA = (float)PlayerPrefs.GetInt ("PIDA");
-		PIRF = (float)PlayerPrefs.GetInt ("PIRF");
-		PIMC = (float)PlayerPrefs.GetInt ("PIMC");
-		SHDA = (float)PlayerPrefs.GetInt ("SHDA");
-		SHRF = (float)PlayerPrefs.GetInt ("SHRF");
-		SHMC = (float)PlayerPrefs.GetInt ("SHMC");
-		SMDA = (float)PlayerPrefs.GetInt ("SMDA");
-		SMRF = (float)PlayerPrefs.GetInt ("SMRF");
-		SMMC = (float)PlayerPrefs.GetInt ("SMMC");
-		HMDA = (float)PlayerPrefs.GetInt ("HMDA");
-		HMRF = (float)PlayerPrefs.GetInt ("HMRF");
-		HMMC = (float)PlayerPrefs.GetInt ("HMMC");
+		PIDA = PlayerPrefs.GetInt ("PIDA");
+		PIRF = PlayerPrefs.GetInt ("PIRF");
+		PIMC = PlayerPrefs.GetInt ("PIMC");
+		SHDA = PlayerPrefs.GetInt ("SHDA");
+		SHRF = PlayerPrefs.GetInt ("SHRF");
+		SHMC = PlayerPrefs.GetInt ("SHMC");
+		SMDA = PlayerPrefs.GetInt ("SMDA");
+		SMRF = PlayerPrefs.GetInt ("SMRF");
+		SMMC = PlayerPrefs.GetInt ("SMMC");
+		HMDA = PlayerPrefs.GetInt ("HMDA");
+		HMRF = PlayerPrefs.GetInt ("HMRF");
+		HMMC = PlayerPrefs.GetInt ("HMMC");
 	}
 
 	/// <summary>
@@ -181,24 +181,24 @@ public class backup : MonoBehaviour {
 		sets ();
 	}
 	void sets() {
-		health = (float)PlayerPrefs.GetInt ("health");
+		health = PlayerPrefs.GetInt ("health");
 		first = PlayerPrefs.GetInt ("first");
-		this.bank = (float)PlayerPrefs.GetInt ("bank");
-		reload = (float)PlayerPrefs.GetInt ("reload");
+		this.bank = PlayerPrefs.GetInt ("bank");
+		reload = PlayerPrefs.GetInt ("reload");
 		res = PlayerPrefs.GetInt ("res");
 		movement = PlayerPrefs.GetInt ("movement");
-		PIDA = (float)PlayerPrefs.GetInt ("PIDA");
-		PIRF = (float)PlayerPrefs.GetInt ("PIRF");
-		PIMC = (float)PlayerPrefs.GetInt ("PIMC");
-		SHDA = (float)PlayerPrefs.GetInt ("SHDA");
-		SHRF = (float)PlayerPrefs.GetInt ("SHRF");
-		SHMC = (float)PlayerPrefs.GetInt ("SHMC");
-		SMDA = (float)PlayerPrefs.GetInt ("SMDA");
-		SMRF = (float)PlayerPrefs.GetInt ("SMRF");
-		SMMC = (float)PlayerPrefs.GetInt ("SMMC");
-		HMDA = (float)PlayerPrefs.GetInt ("HMDA");
-		HMRF = (float)PlayerPrefs.GetInt ("HMRF");
-		HMMC = (float)PlayerPrefs.GetInt ("HMMC");
+		PIDA = PlayerPrefs.GetInt ("PIDA");
+		PIRF = PlayerPrefs.GetInt ("PIRF");
+		PIMC = PlayerPrefs.GetInt ("PIMC");
+		SHDA = PlayerPrefs.GetInt ("SHDA");
+		SHRF = PlayerPrefs.GetInt ("SHRF");
+		SHMC = PlayerPrefs.GetInt ("SHMC");
+		SMDA = PlayerPrefs.GetInt ("SMDA");
+		SMRF = PlayerPrefs.GetInt ("SMRF");
+		SMMC = PlayerPrefs.GetInt ("SMMC");
+		HMDA = PlayerPrefs.GetInt ("HMDA");
+		HMRF = PlayerPrefs.GetInt ("HMRF");
+		HMMC = PlayerPrefs.GetInt ("HMMC");
 	}
 	// Update is called once per frame
 	void Update () {

@@ -52,7 +52,6 @@ public class girlscout1 : MonoBehaviour {
     /// </summary>
     public void Damage(float damage)
     {
-        Vector3 gopos = this.transform.position;
         Destroy(this.gameObject, 5f);
         this.gameObject.SetActive(false);
         GameObject ragdoll = Instantiate(RAG, this.transform.position, this.transform.rotation);

@@ -67,7 +67,6 @@ public class girlscout2 : MonoBehaviour {
     /// </summary>
     public void Damage(float damage)
     {
-        Vector3 gopos = this.transform.position;
         Destroy(this.gameObject, 5f);
         this.gameObject.SetActive(false);
         GameObject ragdoll = Instantiate(RAG, this.transform.position, this.transform.rotation);

@@ -17,7 +17,7 @@ public class headshot : MonoBehaviour {
 			hs = true;
 			// Scaling to zero hides the head without destroying it, so the reference stays valid.
 			head.transform.localScale = new Vector3 (0, 0, 0);
-			decal = Instantiate (impactblood, transform.position, Quaternion.FromToRotation (Vector3.up, transform.position)) as GameObject;
+			decal = Instantiate (impactblood, transform.position, Quaternion.FromToRotation (Vector3.up, transform.position));
 			// A random yaw from -90 to 90 degrees keeps repeated blood decals from looking
 			// identical.
 			decal.transform.localRotation = decal.transform.localRotation * Quaternion.Euler (0f, Random.Range (-90, 90), 0f);

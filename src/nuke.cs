@@ -10,10 +10,9 @@ public class nuke : MonoBehaviour {
 	/// </summary>
 	public void Damage(float damage){
 		explosion.SetActive(true);
-		GameObject[] zom;
-		zom = GameObject.FindGameObjectsWithTag ("zombie2");
+		GameObject[] zom = GameObject.FindGameObjectsWithTag ("zombie2");
 
-		for(int i = 0; i < (zom.Length); ++i)
+		for(int i = 0; i < zom.Length; ++i)
 		{
 			if (zom[i].GetComponent<ZombieControl1> () != null) {
 				zom [i].GetComponent<ZombieControl1> ().Damage (1000);

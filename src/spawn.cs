@@ -155,9 +155,8 @@ public class spawn : MonoBehaviour {
         while (numz < zombnum)
         {
             numz++;
-            int randy;
             // Integer Random.Range excludes the upper bound, so randy is 1 to 30.
-            randy = Random.Range(1, 31);
+            int randy = Random.Range(1, 31);
             count = 0;
             if (level == 1)
             {
@@ -177,11 +176,11 @@ public class spawn : MonoBehaviour {
                 if (randy <= 28)
                 {
                     print("OG");
-                    GameObject creep2 = (GameObject)Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 28)
                 {
-                    GameObject creep2 = (GameObject)Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
 
                 }
             }
@@ -192,7 +191,7 @@ public class spawn : MonoBehaviour {
             }
             if (level == 3)
             {
-                GameObject creep = (GameObject)Instantiate(zombie3, new Vector3(12.3f, 0, -13), new Quaternion(0, 0, 0, 0));
+                Instantiate(zombie3, new Vector3(12.3f, 0, -13), new Quaternion(0, 0, 0, 0));
                 // Level 3 spawns one zombie3 and ends the wave loop at once by jumping numz to
                 // zombnum.
                 numz = zombnum;
@@ -204,24 +203,24 @@ public class spawn : MonoBehaviour {
                 // Values 10, 15, 20 and 25 match no branch, so those rolls spawn nothing here.
                 if (randy < 10)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
-                    GameObject creep2 = (GameObject)Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 10 && randy < 15)
                 {
-                    GameObject creep = (GameObject)Instantiate(tallzombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(tallzombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 15 && randy < 20)
                 {
-                    GameObject creep = (GameObject)Instantiate(tallzombie, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(tallzombie, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 20 && randy < 25)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 25)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 // Sent every pass from level 4 on, so hammer10 takes 700 damage per spawned pass.
                 GameObject.Find("hammer10").transform.SendMessageUpwards("Damage", 700f, SendMessageOptions.DontRequireReceiver);
@@ -238,11 +237,11 @@ public class spawn : MonoBehaviour {
                 }
                 if (randy > 15)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie4, new Vector3(-28, 1, Random.Range(-6, 3)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(-28, 1, Random.Range(-6, 3)), new Quaternion(0, 0, 0, 0));
                 }
                 else
                 {
-                    GameObject creep = (GameObject)Instantiate(tallzombie, new Vector3(-28, 1, Random.Range(-6, 3)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(tallzombie, new Vector3(-28, 1, Random.Range(-6, 3)), new Quaternion(0, 0, 0, 0));
                 }
                 MGun.active = true;
                 // x1 is set to 2 after the first pass, so this extra zombie3 spawns only once in
@@ -250,7 +249,7 @@ public class spawn : MonoBehaviour {
                 if (x1 == 1)
                 {
                     print("x1 == " + x1);
-                    GameObject creep = (GameObject)Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
                 }
                 x1 = 2;
             }
@@ -263,53 +262,52 @@ public class spawn : MonoBehaviour {
                 StartCoroutine(nukeytext());
                 nukk.active = true;
                 money = money + 500;
-                GameObject creep = (GameObject)Instantiate(zombie3, new Vector3(12.3f, 0, -13), new Quaternion(0, 0, 0, 0));
+                Instantiate(zombie3, new Vector3(12.3f, 0, -13), new Quaternion(0, 0, 0, 0));
             }
             if (level > 6)
             {
                 bosshitpoints = bosshitpoints + 50;
-                float jjjj;
                 // Integer Random.Range gives 1 to 30, stored as float, so the == 9 test can match.
-                jjjj = Random.Range(1, 31);
-                print("RANDY " + jjjj);
-                if (jjjj == 9)
+                float roll = Random.Range(1, 31);
+                print("RANDY " + roll);
+                if (roll == 9)
                 {
                     nukk.SetActive(true);
                 }
-                if (jjjj < 10)
+                if (roll < 10)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
-                    GameObject creep2 = (GameObject)Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie2, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
-                if (jjjj < 5)
+                if (roll < 5)
                 {
                     // Rolls below 5 reset bosshitpoints to 300 after the increments above.
                     bosshitpoints = 300;
                 }
-                if (jjjj > 10 && jjjj < 20)
+                if (roll > 10 && roll < 20)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie3, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
                 }
             }
             if (level > 8)
             {
                 if (randy > 10 && randy < 15)
                 {
-                    GameObject creep = (GameObject)Instantiate(tallzombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(tallzombie, new Vector3(Random.Range(33, -10), 0, Random.Range(-33, -12)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 15 && randy < 20)
                 {
-                    GameObject creep = (GameObject)Instantiate(tallzombie, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(tallzombie, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
                 }
                 // These three checks share the same range, so one roll of 16 to 19 spawns all
                 // three zombies.
                 if (randy > 15 && randy < 20)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(Random.Range(39, 46), 0, Random.Range(0, 35)), new Quaternion(0, 0, 0, 0));
                 }
                 if (randy > 15 && randy < 20)
                 {
-                    GameObject creep = (GameObject)Instantiate(zombie4, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
+                    Instantiate(zombie4, new Vector3(-28, 1, Random.Range(-6, 2)), new Quaternion(0, 0, 0, 0));
                 }
             }
             yield return new WaitForSeconds(1f);

@@ -131,7 +131,7 @@ public class upgradeslider : MonoBehaviour {
 				// always wins.
 				int d = PlayerPrefs.GetInt ("PIDA");
 				d = d + 10;
-				PlayerPrefs.SetInt ("PIDA", (int)d);
+				PlayerPrefs.SetInt ("PIDA", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -141,7 +141,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("PIRF");
 				d = d + 10;
-				PlayerPrefs.SetInt ("PIRF", (int)d);
+				PlayerPrefs.SetInt ("PIRF", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -152,7 +152,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("PIMC");
 				d = d + 10;
-				PlayerPrefs.SetInt ("PIMC", (int)d);
+				PlayerPrefs.SetInt ("PIMC", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -163,7 +163,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SHDA");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SHDA", (int)d);
+				PlayerPrefs.SetInt ("SHDA", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -174,7 +174,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SHRF");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SHRF", (int)d);
+				PlayerPrefs.SetInt ("SHRF", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -185,7 +185,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SHMC");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SHMC", (int)d);
+				PlayerPrefs.SetInt ("SHMC", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -196,7 +196,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SMDA");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SMDA", (int)d);
+				PlayerPrefs.SetInt ("SMDA", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -207,7 +207,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SMRF");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SMRF", (int)d);
+				PlayerPrefs.SetInt ("SMRF", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -218,7 +218,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("SMMC");
 				d = d + 10;
-				PlayerPrefs.SetInt ("SMMC", (int)d);
+				PlayerPrefs.SetInt ("SMMC", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -229,7 +229,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("HMDA");
 				d = d + 10;
-				PlayerPrefs.SetInt ("HMDA", (int)d);
+				PlayerPrefs.SetInt ("HMDA", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -240,7 +240,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("HMRF");
 				d = d + 10;
-				PlayerPrefs.SetInt ("HMRF", (int)d);
+				PlayerPrefs.SetInt ("HMRF", d);
 				current = d;
 				
 				PlayerPrefs.Save ();
@@ -251,7 +251,7 @@ public class upgradeslider : MonoBehaviour {
 				
 				int d = PlayerPrefs.GetInt ("HMMC");
 				d = d + 10;
-				PlayerPrefs.SetInt ("HMMC", (int)d);
+				PlayerPrefs.SetInt ("HMMC", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -262,7 +262,7 @@ public class upgradeslider : MonoBehaviour {
 				// Health goes up by 100 per purchase, so one purchase lifts it past the cap of 100
 				// and later purchases are refused.
 				d = d + 100;
-				PlayerPrefs.SetInt ("health", (int)d);
+				PlayerPrefs.SetInt ("health", d);
 				current = d;
 				PlayerPrefs.Save ();
 				
@@ -275,7 +275,7 @@ public class upgradeslider : MonoBehaviour {
 					
 					int d = PlayerPrefs.GetInt ("reload");
 					d = d + 1;
-					PlayerPrefs.SetInt ("reload", (int)d);
+					PlayerPrefs.SetInt ("reload", d);
 					current = d;
 					PlayerPrefs.Save ();
 					
