@@ -61,9 +61,9 @@ public class ZombieControl1 : MonoBehaviour
         if (GameObject.Find("SpawnObject") != null)
         {
             GameObject.Find("SpawnObject").GetComponent<spawn>().money += 100;
-            int votes = PlayerPrefs.GetInt("bank");
-            votes += 100;
-            PlayerPrefs.SetInt("bank", votes);
+            int bank = PlayerPrefs.GetInt("bank");
+            bank += 100;
+            PlayerPrefs.SetInt("bank", bank);
             PlayerPrefs.Save();
         }
         // Still alive: stop the agent, play a flinch, and let SetSpeed restore movement 1.5
@@ -98,9 +98,9 @@ public class ZombieControl1 : MonoBehaviour
                 if (GameObject.Find("SpawnObject") != null)
                 {
                     GameObject.Find("SpawnObject").GetComponent<spawn>().money += 250;
-                    int votes = PlayerPrefs.GetInt("bank");
-                    votes += 300;
-                    PlayerPrefs.SetInt("bank", votes);
+                    int bank = PlayerPrefs.GetInt("bank");
+                    bank += 300;
+                    PlayerPrefs.SetInt("bank", bank);
                     PlayerPrefs.Save();
                 }
                 Instantiate(spawnobject1, transform.position, transform.rotation);
@@ -113,7 +113,7 @@ public class ZombieControl1 : MonoBehaviour
                     if (hit.GetComponent<Rigidbody>() != null)
                     {
                         Rigidbody rb = hit.GetComponent<Rigidbody>();
-                        rb.AddExplosionForce(250, explosionPos, 5, 000);
+                        rb.AddExplosionForce(250, explosionPos, 5, 0);
                     }
                 }
                 // Hidden at once, and the object itself is removed 5 seconds later.
@@ -134,9 +134,9 @@ public class ZombieControl1 : MonoBehaviour
             if (GameObject.Find("SpawnObject") != null)
             {
                 GameObject.Find("SpawnObject").GetComponent<spawn>().money += 200;
-                int votes = PlayerPrefs.GetInt("bank");
-                votes += 200;
-                PlayerPrefs.SetInt("bank", votes);
+                int bank = PlayerPrefs.GetInt("bank");
+                bank += 200;
+                PlayerPrefs.SetInt("bank", bank);
                 PlayerPrefs.Save();
             }
             isAlive = false;

@@ -1,36 +1,36 @@
 using UnityEngine;
 
 public class hammer1 : MonoBehaviour {
-	Vector3 w5p;
-	Quaternion w5r;
+	Vector3 w1p;
+	Quaternion w1r;
 	
-	Vector3 w6p;
-	Quaternion w6r;
+	Vector3 w2p;
+	Quaternion w2r;
 	
-	Vector3 w7p;
-	Quaternion w7r;
+	Vector3 w3p;
+	Quaternion w3r;
 
-	Vector3 w8p;
-	Quaternion w8r;
+	Vector3 w4p;
+	Quaternion w4r;
 
     public bool rebuilt;
     int t = 1;
 
 	/// <summary>
-	/// Here the w5 to w8 fields hold the starting poses of wood1 to wood4.
+	/// Records the starting poses of wood1 to wood4.
 	/// </summary>
 	void Start () {
-		w5p = GameObject.Find ("wood1").transform.position;
-		w5r = GameObject.Find ("wood1").transform.rotation;
+		w1p = GameObject.Find ("wood1").transform.position;
+		w1r = GameObject.Find ("wood1").transform.rotation;
 		
-		w6p = GameObject.Find ("wood2").transform.position;
-		w6r = GameObject.Find ("wood2").transform.rotation;
+		w2p = GameObject.Find ("wood2").transform.position;
+		w2r = GameObject.Find ("wood2").transform.rotation;
 		
-		w7p = GameObject.Find ("wood3").transform.position;
-		w7r = GameObject.Find ("wood3").transform.rotation;
+		w3p = GameObject.Find ("wood3").transform.position;
+		w3r = GameObject.Find ("wood3").transform.rotation;
 		
-		w8p = GameObject.Find ("wood4").transform.position;
-		w8r = GameObject.Find ("wood4").transform.rotation;
+		w4p = GameObject.Find ("wood4").transform.position;
+		w4r = GameObject.Find ("wood4").transform.rotation;
 	}
     /// <summary>
     /// Free rebuild, only once spawn level is above 3 and wood1 has moved. Restores all four planks
@@ -38,21 +38,21 @@ public class hammer1 : MonoBehaviour {
     /// </summary>
     public void Damage(float damage) {
         
-		if (GameObject.Find ("SpawnObject").GetComponent <spawn>().level > 3 && GameObject.Find ("wood1").transform.position != w5p) {
-                GameObject.Find("wood1").transform.position = w5p;
-                GameObject.Find("wood1").transform.rotation = w5r;
+		if (GameObject.Find ("SpawnObject").GetComponent <spawn>().level > 3 && GameObject.Find ("wood1").transform.position != w1p) {
+                GameObject.Find("wood1").transform.position = w1p;
+                GameObject.Find("wood1").transform.rotation = w1r;
                 GameObject.Find("wood1").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
-                GameObject.Find("wood2").transform.position = w6p;
-                GameObject.Find("wood2").transform.rotation = w6r;
+                GameObject.Find("wood2").transform.position = w2p;
+                GameObject.Find("wood2").transform.rotation = w2r;
                 GameObject.Find("wood2").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
-                GameObject.Find("wood3").transform.position = w7p;
-                GameObject.Find("wood3").transform.rotation = w7r;
+                GameObject.Find("wood3").transform.position = w3p;
+                GameObject.Find("wood3").transform.rotation = w3r;
                 GameObject.Find("wood3").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
-                GameObject.Find("wood4").transform.position = w8p;
-                GameObject.Find("wood4").transform.rotation = w8r;
+                GameObject.Find("wood4").transform.position = w4p;
+                GameObject.Find("wood4").transform.rotation = w4r;
                 GameObject.Find("wood4").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 		}
     }
