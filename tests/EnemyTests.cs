@@ -32,7 +32,7 @@ public class EnemyTests : GameTest
     static bool Fallen(int plank) { return GameObject.Find("wood" + plank).transform.position != MainScene.PlankRest[plank - 1]; }
 
     [Fact]
-    public void Job5_ZombieBreaksItsDoorwayPlankByPlankThenHitsThePlayer()
+    public void ZombieBreaksItsDoorwayPlankByPlankThenHitsThePlayer()
     {
         MainScene scene = Room();
         ZombieControl1 zombie = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20)).GetComponent<ZombieControl1>();
@@ -67,7 +67,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job5_ZombiesBetweenXMinusTenAndThirtyThreeTakeTheOtherDoorway()
+    public void ZombiesBetweenXMinusTenAndThirtyThreeTakeTheOtherDoorway()
     {
         MainScene scene = Room();
         ZombieControl1 zombie = Spawned(scene.ZombiePrefab, new Vector3(20, 0, -15)).GetComponent<ZombieControl1>();
@@ -78,7 +78,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job5_HitsFlinchAndPayAndKillsPayMoreAndCount()
+    public void HitsFlinchAndPayAndKillsPayMoreAndCount()
     {
         MainScene scene = Room();
         GameObject body = Spawned(scene.ZombiePrefab, new Vector3(42, 0, 20));
@@ -124,7 +124,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job6_SimpleZombieChasesAndHitsAndPaysTenAHitAndTwoHundredAKill()
+    public void SimpleZombieChasesAndHitsAndPaysTenAHitAndTwoHundredAKill()
     {
         MainScene scene = Room();
         GameObject z = Spawned(scene.SimplePrefab, new Vector3(25, 0, 12));
@@ -159,7 +159,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job6_TutorialZombieBreaksTheDoorwayBeforeTheChase()
+    public void TutorialZombieBreaksTheDoorwayBeforeTheChase()
     {
         MainScene scene = Room();
         GameObject z = TutorialZombie(scene, new Vector3(42, 0, 20)).gameObject;
@@ -193,7 +193,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job7_FrameDrivenZombieDropsPlanksAsDoorStrengthFallsThenHurtsThePlayer()
+    public void FrameDrivenZombieDropsPlanksAsDoorStrengthFallsThenHurtsThePlayer()
     {
         MainScene scene = Room();
         ZombieControl3 zombie = Spawned(scene.FramePrefab, new Vector3(14, 0, -14)).GetComponent<ZombieControl3>();
@@ -222,7 +222,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job7_ActiveNukeKillsFrameZombiesAndMenuZombies()
+    public void ActiveNukeKillsFrameZombiesAndMenuZombies()
     {
         MainScene scene = Room();
         ZombieControl3 frame = Spawned(scene.FramePrefab, new Vector3(0, 0, 30)).GetComponent<ZombieControl3>();
@@ -248,7 +248,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job7_SixBallHitsKillTheOldZombieAndTheDoorOpenZombieGoesForTheWeaponRoot()
+    public void SixBallHitsKillTheOldZombieAndTheDoorOpenZombieGoesForTheWeaponRoot()
     {
         MainScene scene = Room();
         Object.DestroyImmediate(GameObject.Find("wood4")); // the old zombie's door is down
@@ -297,7 +297,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job8_TallEnemyChasesHitsEveryTwoSecondsLeavesBeyondTwelveAndPaysOnce()
+    public void TallEnemyChasesHitsEveryTwoSecondsLeavesBeyondTwelveAndPaysOnce()
     {
         MainScene scene = Room();
         scene.Spawn.hitpoints = 100;
@@ -333,7 +333,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job9_BossGrowsAtThreeHundredWalksToTheWeaponRootHitsSevenHundredAndPaysOnce()
+    public void BossGrowsAtThreeHundredWalksToTheWeaponRootHitsSevenHundredAndPaysOnce()
     {
         MainScene scene = Room();
         GameObject boss = Spawned(scene.BossPrefab, new Vector3(10, 0, 40));
@@ -361,7 +361,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void Job10_ShotAtTheBombHitsEveryZombieGirlIncludedAndHidesIt()
+    public void ShotAtTheBombHitsEveryZombieGirlIncludedAndHidesIt()
     {
         MainScene scene = Room();
         scene.Spawn.bosshitpoints = 6000;

@@ -35,7 +35,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job15_GazeAtContinueAndFireAfterThreeSecondsLoadsTheGame()
+    public void GazeAtContinueAndFireAfterThreeSecondsLoadsTheGame()
     {
         menuscript menu = Menu(out Camera cam);
         cam.transform.LookAt(new Vector3(0, 0, 5));
@@ -51,7 +51,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job15_GazeMovesTheHighlightAndPicksUpgradesOrQuit()
+    public void GazeMovesTheHighlightAndPicksUpgradesOrQuit()
     {
         menuscript menu = Menu(out Camera cam);
         Run(3.1f);
@@ -89,7 +89,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job16_ShotAtStartMasksTheEnabledCameraAndLoadsTheGame()
+    public void ShotAtStartMasksTheEnabledCameraAndLoadsTheGame()
     {
         startstart start = Target<startstart>("start");
         start.cam = Cam(true);
@@ -104,7 +104,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job16_EachMenuTargetLoadsItsSceneOrStartsLevelOne()
+    public void EachMenuTargetLoadsItsSceneOrStartsLevelOne()
     {
         startlevel level = Target<startlevel>("level");
         level.cam = Cam(true);
@@ -165,7 +165,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job17_RightRemoteFoundSetsTheFlagAndShowsTheRightController()
+    public void RightRemoteFoundSetsTheFlagAndShowsTheRightController()
     {
         OVRInput.activeController = OVRInput.Controller.RTrackedRemote;
         checkcontroller check = Detector(out controlyes shown);
@@ -178,7 +178,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job17_NoRemotePollsTenSecondsThenALaterRemoteRestartsDetection()
+    public void NoRemotePollsTenSecondsThenALaterRemoteRestartsDetection()
     {
         checkcontroller check = Detector(out controlyes shown);
         Run(9.5f);

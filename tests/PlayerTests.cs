@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : GameTest
 {
     [Fact]
-    public void Job11_HealthComesFromTheSaveRegensToMaxAndFlashesByHitpoints()
+    public void HealthComesFromTheSaveRegensToMaxAndFlashesByHitpoints()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -28,7 +28,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job11_HurtSoundsNeverRepeatInARow()
+    public void HurtSoundsNeverRepeatInARow()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -44,7 +44,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job11_DeathShowsTheScreenHidesTheWeaponsAndWritesTheKills()
+    public void DeathShowsTheScreenHidesTheWeaponsAndWritesTheKills()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -62,7 +62,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job11_ResurrectionKillsTheZombiesAndRestoresHealthOnce()
+    public void ResurrectionKillsTheZombiesAndRestoresHealthOnce()
     {
         MainScene scene = Play();
         PlayerPrefs.SetInt("res", 2);
@@ -84,7 +84,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job11_KillCountChangesGoToTheLeaderboardAndBoughtMovementSpeedsUp()
+    public void KillCountChangesGoToTheLeaderboardAndBoughtMovementSpeedsUp()
     {
         PlayerPrefs.SetInt("movement", 2);
         MainScene scene = Play();
@@ -98,7 +98,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job12_LeaderboardWriteShowsWhetherTheScoreChangedOrTheError()
+    public void LeaderboardWriteShowsWhetherTheScoreChangedOrTheError()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -123,7 +123,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job13_ThumbstickWalksAlongTheViewAtSpeedWithTheHeightPinned()
+    public void ThumbstickWalksAlongTheViewAtSpeedWithTheHeightPinned()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -140,7 +140,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job13_WallsPushBackAndSwipesWalkUntilATap()
+    public void WallsPushBackAndSwipesWalkUntilATap()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;
@@ -164,7 +164,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job13_WithAControllerTheTouchpadWalksAndAClickDoublesSpeed()
+    public void WithAControllerTheTouchpadWalksAndAClickDoublesSpeed()
     {
         checkcontroller.Lcontroller = true;
         MainScene scene = Play();
@@ -187,7 +187,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Job14_HammersPutThePlanksBackOnTheirOwnTerms()
+    public void HammersPutThePlanksBackOnTheirOwnTerms()
     {
         MainScene scene = Play();
         scene.Spawn.enabled = false;

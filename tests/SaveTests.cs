@@ -16,7 +16,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job18_SaveWritesTheFileAndANewLoadReadsItBack()
+    public void SaveWritesTheFileAndANewLoadReadsItBack()
     {
         gamedata data = Data();
         data.debugreset();
@@ -35,7 +35,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job18_NoFileOrABadFileKeepsTheValues()
+    public void NoFileOrABadFileKeepsTheValues()
     {
         GameObject go = Obj("gamedata");
         gamedata data = go.AddComponent<gamedata>();
@@ -50,7 +50,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job18_BackupCopiesHigherSavedValuesThenRaisesEachKeyToItsMinimum()
+    public void BackupCopiesHigherSavedValuesThenRaisesEachKeyToItsMinimum()
     {
         gamedata data = Data();
         data.health = 1500;
@@ -80,7 +80,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job18_DeleteWipesPrefsAndFileAndResetRestoresDebugValues()
+    public void DeleteWipesPrefsAndFileAndResetRestoresDebugValues()
     {
         gamedata data = Data();
         data.Save();
@@ -97,7 +97,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job19_BankTextsShowTheSavedTotalAndBank()
+    public void BankTextsShowTheSavedTotalAndBank()
     {
         PlayerPrefs.SetInt("total", 1234);
         PlayerPrefs.SetInt("bank", 99);
@@ -119,7 +119,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job19_BoughtPerksTurnGreen()
+    public void BoughtPerksTurnGreen()
     {
         PlayerPrefs.SetInt("movement", 2);
         PlayerPrefs.SetInt("res", 1);
@@ -143,7 +143,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void Job19_NotificationsCountDownAndTheFirstRunBonusIsPaidOnce()
+    public void NotificationsCountDownAndTheFirstRunBonusIsPaidOnce()
     {
         GameObject go = Obj("note");
         notification note = go.AddComponent<notification>();

@@ -7,7 +7,7 @@ public class ShootingTests : GameTest
     static readonly Vector3 west = new Vector3(0, 1.75f, 12);
 
     [Fact]
-    public void Job2_Fire1ShotDamagesTheTargetBySavedPistolDamage()
+    public void Fire1ShotDamagesTheTargetBySavedPistolDamage()
     {
         MainScene scene = Arm(1);
         head target = Target(west);
@@ -17,7 +17,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_SetgunsReadsEachWeaponsSavedValues()
+    public void SetgunsReadsEachWeaponsSavedValues()
     {
         MainScene scene = Play();
         PlayerPrefs.SetInt("SMDA", 30);
@@ -47,7 +47,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_EmptyMagazineReloadsFromReserveAndASmallReserveIsAllLoaded()
+    public void EmptyMagazineReloadsFromReserveAndASmallReserveIsAllLoaded()
     {
         MainScene scene = Arm(1);
         shootscript gun = scene.Guns[1];
@@ -68,7 +68,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_RoofHitReloadsAtOnceAndAnAmmoHitAddsFiftyAndTwoHundred()
+    public void RoofHitReloadsAtOnceAndAnAmmoHitAddsFiftyAndTwoHundred()
     {
         MainScene scene = Arm(1);
         shootscript gun = scene.Guns[1];
@@ -86,7 +86,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_AkimboAlternatesThePistolsAndTheSecondAimsFromItsOwnCamera()
+    public void AkimboAlternatesThePistolsAndTheSecondAimsFromItsOwnCamera()
     {
         MainScene scene = Play();
         GameObject cam2 = Obj("FPCAM2", MainScene.PlayerStart + new Vector3(0, 1.75f, 0));
@@ -108,7 +108,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_ShotgunReloadsShellByShellThenMovesTheAmmoOnce()
+    public void ShotgunReloadsShellByShellThenMovesTheAmmoOnce()
     {
         MainScene scene = Arm(4);
         shootscript gun = scene.Guns[4];
@@ -123,7 +123,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_AimLineEndsAtTheHitPointOrThirtyUnitsOut()
+    public void AimLineEndsAtTheHitPointOrThirtyUnitsOut()
     {
         MainScene scene = Arm(1);
         Target(west);
@@ -138,7 +138,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_FireRateFollowsTheFireAnimationSpeed()
+    public void FireRateFollowsTheFireAnimationSpeed()
     {
         int ShotsInTwoSeconds(int rate)
         {
@@ -163,7 +163,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job2_AfterAControllerIsFoundOnlyTheIndexTriggerFires()
+    public void AfterAControllerIsFoundOnlyTheIndexTriggerFires()
     {
         checkcontroller.Rcontroller = true;
         MainScene scene = Arm(1);
@@ -203,7 +203,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job3_EachTapFiresOneShot()
+    public void EachTapFiresOneShot()
     {
         shootscript2 gun = TouchGun(out head target);
         OVRTouchpad.Touch(OVRTouchpad.TouchEvent.SingleTap);
@@ -215,7 +215,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void Job3_AmmoHitSellsReserveOnlyAboveTwoThousandAndReloadTakesAFullMagazine()
+    public void AmmoHitSellsReserveOnlyAboveTwoThousandAndReloadTakesAFullMagazine()
     {
         GameObject so = Obj("SpawnObject");
         spawn sp = so.AddComponent<spawn>();

@@ -69,7 +69,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_GazeAtAnUpgradeShowsItsPriceAndFireBuysALevel()
+    public void GazeAtAnUpgradeShowsItsPriceAndFireBuysALevel()
     {
         PlayerPrefs.SetInt("PIDA", 10);
         PlayerPrefs.SetInt("bank", 5001);
@@ -86,7 +86,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_ARefusalStillWaitsASecondAndAnEqualBankOrTheCapRefuses()
+    public void ARefusalStillWaitsASecondAndAnEqualBankOrTheCapRefuses()
     {
         PlayerPrefs.SetInt("PIDA", 10);
         PlayerPrefs.SetInt("bank", 5000);
@@ -112,7 +112,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_MovementAndResurrectionAreBoughtOnceAtTheirPrices()
+    public void MovementAndResurrectionAreBoughtOnceAtTheirPrices()
     {
         PlayerPrefs.SetInt("movement", 1);
         PlayerPrefs.SetInt("res", 1);
@@ -141,7 +141,7 @@ public class ShopTests : GameTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Job20_TheOtherShopsChargeForMovementOnlyUntilItIsBought(bool controller)
+    public void TheOtherShopsChargeForMovementOnlyUntilItIsBought(bool controller)
     {
         PlayerPrefs.SetInt("movement", 1);
         PlayerPrefs.SetInt("bank", 2500000);
@@ -154,7 +154,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_SecondScaleSignsStopAtTheirEndLevels()
+    public void SecondScaleSignsStopAtTheirEndLevels()
     {
         PlayerPrefs.SetInt("reload", 19);
         PlayerPrefs.SetInt("bank", 1000000);
@@ -170,7 +170,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_TheOtherShopRaisesReloadByTwoUpToThirty()
+    public void TheOtherShopRaisesReloadByTwoUpToThirty()
     {
         PlayerPrefs.SetInt("reload", 28);
         PlayerPrefs.SetInt("bank", 1000000);
@@ -185,7 +185,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job20_TheControllerShopBuysWithTheIndexTrigger()
+    public void TheControllerShopBuysWithTheIndexTrigger()
     {
         PlayerPrefs.SetInt("SMRF", 60);
         PlayerPrefs.SetInt("bank", 70000);
@@ -201,7 +201,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Job21_OneOffUnlocksInOneVisitAreBoughtFromTheTotalLeftAboveTheirPrice()
+    public void OneOffUnlocksInOneVisitAreBoughtFromTheTotalLeftAboveTheirPrice()
     {
         PlayerPrefs.SetInt("total", 7500);
         GameObject banksy = Obj("bank");

@@ -27,7 +27,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job22_TutorialCountsDownThenShotsKillsAndTheRebuildLeadOn()
+    public void TutorialCountsDownThenShotsKillsAndTheRebuildLeadOn()
     {
         hammert hammer = TutorialHammer();
         Active("WorldWar_zombiet");
@@ -82,7 +82,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job22_NewTutorialShowsTimedTextsThenLoadsTheGame()
+    public void NewTutorialShowsTimedTextsThenLoadsTheGame()
     {
         checkcontroller.Rcontroller = true;
         GameObject pc = Obj("playerController");
@@ -116,7 +116,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job22_NewTutorialWithoutAControllerSaysSo()
+    public void NewTutorialWithoutAControllerSaysSo()
     {
         GameObject go = Obj("newtutorial");
         newtutorial nt = go.AddComponent<newtutorial>();
@@ -127,7 +127,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job22_EndTutorialReleasesWavesTenFramesApartAndEndsWhenNoEndIsLeft()
+    public void EndTutorialReleasesWavesTenFramesApartAndEndsWhenNoEndIsLeft()
     {
         GameObject go = Obj("end");
         endtutorial end = go.AddComponent<endtutorial>();
@@ -168,7 +168,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job23_PlayerPastZ49WakesTheGirlAndABatHitMakesARagdollAndTheSecondWave()
+    public void PlayerPastZ49WakesTheGirlAndABatHitMakesARagdollAndTheSecondWave()
     {
         GameObject pc = Obj("playerController", new Vector3(60, 0, 40), "Player");
         weaponselector selector = pc.AddComponent<weaponselector>();
@@ -224,7 +224,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job23_ZCv2BitesThePlayerWithinTwoUnits()
+    public void ZCv2BitesThePlayerWithinTwoUnits()
     {
         GameObject pc = Obj("pc", new Vector3(0, 0, 0), "Player");
         pc.AddComponent<playerrotate>();
@@ -245,7 +245,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job23_GirlScoutsCrawlBiteAndTurnIntoPosedRagdolls()
+    public void GirlScoutsCrawlBiteAndTurnIntoPosedRagdolls()
     {
         GameObject pc = Obj("pc", new Vector3(76, 0, 60));
         pc.SetActive(true);
@@ -307,7 +307,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job23_TheVictimTripsDropsThePistolAndThePlayerNearItTakesIt()
+    public void TheVictimTripsDropsThePistolAndThePlayerNearItTakesIt()
     {
         GameObject pc = Obj("pc", new Vector3(0, 0, 0));
         weaponselector selector = pc.AddComponent<weaponselector>();
@@ -341,7 +341,7 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void Job23_LightsFlickerThenTheGirlIsDestroyedAndAHeadShotHidesTheHeadOverTwentyHp()
+    public void LightsFlickerThenTheGirlIsDestroyedAndAHeadShotHidesTheHeadOverTwentyHp()
     {
         GameObject go = Obj("scary");
         scarylight s = go.AddComponent<scarylight>();

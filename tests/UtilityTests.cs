@@ -14,7 +14,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job24_FpsCountersShowTheRateAndFToggles()
+    public void FpsCountersShowTheRateAndFToggles()
     {
         GameObject go = Obj("fps");
         Text text = go.AddComponent<Text>();
@@ -50,7 +50,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job25_FlyCameraLooksWithPitchClampedMovesRisesAndSlows()
+    public void FlyCameraLooksWithPitchClampedMovesRisesAndSlows()
     {
         GameObject go = Obj("fly");
         flyControllerScript fly = With<flyControllerScript>(go);
@@ -84,7 +84,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job25_RigidbodyMoverAndTiltWindow()
+    public void RigidbodyMoverAndTiltWindow()
     {
         GameObject body = Obj("body");
         Rigidbody rb = body.AddComponent<Rigidbody>();
@@ -105,7 +105,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job26_OneDeviceManagerIsKeptAcrossLoadsAndVrIsEnabled()
+    public void OneDeviceManagerIsKeptAcrossLoadsAndVrIsEnabled()
     {
         VRSettings.enabled = false;
         GameObject first = Obj("manager");
@@ -136,7 +136,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job26_ShoulderButtonsCycleTheRigsAndStartupLoadsAfterTheDelay()
+    public void ShoulderButtonsCycleTheRigsAndStartupLoadsAfterTheDelay()
     {
         GameObject go = Obj("multi");
         MultiCameraSample multi = go.AddComponent<MultiCameraSample>();
@@ -167,7 +167,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job27_FlickerImpactSoundsAndGazeHighlight()
+    public void FlickerImpactSoundsAndGazeHighlight()
     {
         GameObject lamp = Obj("lamp");
         Light light = lamp.AddComponent<Light>();
@@ -229,7 +229,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job27_TimersHideDestroyDetachAndWallsMoveForTenSeconds()
+    public void TimersHideDestroyDetachAndWallsMoveForTenSeconds()
     {
         GameObject d = Obj("dis");
         d.AddComponent<dis>();
@@ -279,7 +279,7 @@ public class UtilityTests : GameTest
     }
 
     [Fact]
-    public void Job27_CollisionsCullingAmmoSignAndSliderLabel()
+    public void CollisionsCullingAmmoSignAndSliderLabel()
     {
         GameObject cam = Obj("cam");
         Camera c = cam.AddComponent<Camera>();

@@ -18,7 +18,7 @@ public class WaveTests : GameTest
     }
 
     [Fact]
-    public void Job4_StartPaysTheBankThenAnEmptyRoomRaisesTheLevelAndItsZombiesCome()
+    public void StartPaysTheBankThenAnEmptyRoomRaisesTheLevelAndItsZombiesCome()
     {
         MainScene scene = Play();
         Run(0.1f);
@@ -42,7 +42,7 @@ public class WaveTests : GameTest
     }
 
     [Fact]
-    public void Job4_ZombiesOfLevelsOneAndTwoComeFromTheEastSide()
+    public void ZombiesOfLevelsOneAndTwoComeFromTheEastSide()
     {
         MainScene scene = Play();
         Run(3);
@@ -61,7 +61,7 @@ public class WaveTests : GameTest
     }
 
     [Fact]
-    public void Job4_MoneyUnlocksTheSmgAboveTwoThousandAndTheShotgunAboveFiveThousand()
+    public void MoneyUnlocksTheSmgAboveTwoThousandAndTheShotgunAboveFiveThousand()
     {
         MainScene scene = Play();
         scene.Spawn.money = 2000;
@@ -77,7 +77,7 @@ public class WaveTests : GameTest
     }
 
     [Fact]
-    public void Job4_EachLevelBringsItsOwnChanges()
+    public void EachLevelBringsItsOwnChanges()
     {
         MainScene scene = Play();
         Run(3);

@@ -4,7 +4,7 @@ using Xunit;
 public class WeaponTests : GameTest
 {
     [Fact]
-    public void Job1_ShotAtAkimboSignBuysWeaponThreeAndShowsOnlyThatSlot()
+    public void ShotAtAkimboSignBuysWeaponThreeAndShowsOnlyThatSlot()
     {
         MainScene scene = Play();
         Run(3);
@@ -25,7 +25,7 @@ public class WeaponTests : GameTest
     }
 
     [Fact]
-    public void Job1_SignsBuyTheirSlotOnlyAboveCostAndGunmtIsFree()
+    public void SignsBuyTheirSlotOnlyAboveCostAndGunmtIsFree()
     {
         MainScene scene = Arm(1);
         GameObject shotgunSign = scene.Spawn.shotty, heavySign = scene.Spawn.MGun;
