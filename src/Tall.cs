@@ -175,7 +175,7 @@ public class Tall : MonoBehaviour {
       
         // Re-paths every 0.25 s until within 10.5 units, turning toward the player on the
         // horizontal plane only; a dead Tall, its agent disabled, stops here.
-        while (dist > 10.5)
+        while (dist > diststop)
         {
             
             if (isalive == false)

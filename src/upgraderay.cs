@@ -187,7 +187,7 @@ public class upgraderay : MonoBehaviour {
 					if (shootable == true) {
 						bank = PlayerPrefs.GetInt ("bank");
 						if (bank > cost) {
-							bank -= 1000000;
+							bank -= cost;
 							PlayerPrefs.SetInt ("bank", (int)bank);
 							PlayerPrefs.Save ();
 							PlayerPrefs.SetInt ("movement", 2);
@@ -214,7 +214,7 @@ public class upgraderay : MonoBehaviour {
 					if (shootable == true) {
 						bank = PlayerPrefs.GetInt ("bank");
 						if (bank > cost) {
-							bank -= 500000;
+							bank -= cost;
 							PlayerPrefs.SetInt ("bank", (int)bank);
 							PlayerPrefs.Save ();
 							PlayerPrefs.SetInt ("res", 2);
